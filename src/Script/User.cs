@@ -1,0 +1,163 @@
+using Newtonsoft.Json;
+using Talberex.Int.Dashboard.Model;
+using Talberex.Sec;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Talberex.Int.Dashboard.Script
+{
+    /// <summary>
+    /// Each public method writes into the shared op field and returns it, so an instance should
+    /// serve one call at a time; a later call overwrites an earlier result.
+    /// </summary>
+    public class User : IUser
+    {
+        private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
+        private OutputModel op = new OutputModel();
+        private PushNotification pn = new PushNotification();
+
+        public void viewUserModel(vw_User c) { }
+
+        public OutputModel getActiveUser()
+        {
+            try
+            {
+                var u = db.vw_User.Where(p => p.isActive == 1 && p.isVerified == 1).OrderBy(p => p.DateActivated).ToList();
+                if (u.Count != 0)
+                {
+                    for (int i = 0; i < u.Count; i++)
+                    {
+                        var id = u[i].UserID;
+
+                        // One balance query and one KYC query run per user inside the loop, so the
+                        // number of round trips grows with the number of active users.
+                        u[i].Balance = db.tblM_User_Balance.Where(p => p.UserID == id).FirstOrDefault();
+
+                        // Stored amounts pass through Secure.DBtoAPP before serialization, so the
+                        // JSON carries app-side values rather than raw column values. A user with
+                        // no balance row leaves Balance null here and the whole call falls to the
+                        // catch.
+                        u[i].Balance.Balance = Sec.Secure.DBtoAPP(u[i].Balance.Balance);
+                        u[i].Balance.BalanceHold = Sec.Secure.DBtoAPP(u[i].Balance.BalanceHold);
+
+                        // Only an approved, not rejected KYC row is attached; otherwise KYC stays
+                        // null and the user is still returned.
+                        u[i].KYC = db.tblM_User_KYC.Where(p => p.UserID == id && p.isApproved == 1 && p.isRejected == 0).FirstOrDefault();
+                    }
+
+                    op.Message = "Success get active users";
+                    op.Data = JsonConvert.SerializeObject(u);
+                    op.Status = "success";
+                }
+                else { op.Message = "No active users"; op.Status = "failed"; }
+            }
+            catch (Exception e) { op.Message = e.Message; op.Status = "error"; }
+            return op;
+
+        }
+
+        public OutputModel getAllUser(string status)
+        {
+            try
+            {
+                List<vw_User> u = new List<vw_User>();
+
+                // Any status other than "verified" or "banned" returns every user, the same as
+                // "all"; the status text is still echoed in the message.
+                if (status == "all")
+                {
+                    u = db.vw_User.OrderBy(p => p.DateJoin).ToList();
+                }
+                else if (status == "verified")
+                {
+                    u = db.vw_User.Where(p => p.isActive == 1 && p.isVerified == 1 && p.isBanned == 0).OrderBy(p => p.DateJoin).ToList();
+                }
+                else if (status == "banned")
+                {
+                    u = db.vw_User.Where(p => p.isActive == 1 && p.isVerified == 1 && p.isBanned == 1).OrderBy(p => p.DateJoin).ToList();
+                }
+                else
+                {
+                    u = db.vw_User.OrderBy(p => p.DateJoin).ToList();
+                }
+
+                
+
+                if (u.Count != 0)
+                {
+
+                    op.Message = "Success get " + status + " users";
+                    op.Data = JsonConvert.SerializeObject(u);
+                    op.Status = "success";
+                }
+                else { op.Message = "No " + status + " users"; op.Status = "failed"; }
+            }
+            catch (Exception e) { op.Message = e.Message; op.Status = "error"; }
+            return op;
+
+        }
+
+        public void settlement(tblH_User_Balance r) { }
+
+        public OutputModel getSettlementFilter(FilterTransactionModel fil)
+        {
+            try
+            {
+                // The whole settlement history is loaded and then filtered in memory, so both
+                // filters below run over the full table.
+                var i = db.tblH_User_Balance.OrderBy(p => p.CreatedDate).ToList();
+
+                // "all" as UserID skips the user filter; any other value must match exactly.
+                if (fil.UserID != "all")
+                {
+                    i = i.Where(p => p.UserID == fil.UserID).ToList();
+                }
+
+                // Any Sort other than "all" applies the date window, with both StartDate and
+                // EndDate inclusive.
+                if (fil.Sort != "all")
+                {
+                    i = i.Where(p => p.CreatedDate >= fil.StartDate && p.CreatedDate <= fil.EndDate).ToList();
+                }
+
+                if (i.Count != 0)
+                {
+                    op.Message = "Success get settlement list";
+                    op.Data = JsonConvert.SerializeObject(i);
+                    op.Status = "success";
+                }
+                else { op.Message = "No settlement found"; op.Status = "failed"; }
+            }
+            catch (Exception e) { op.Message = e.Message; op.Status = "error"; }
+            return op;
+        }
+
+        public OutputModel notifyUser(PushNotificationModel pnm)
+        {
+            try
+            {
+                pn.NotifyUser(pnm);
+                // Although this sends to the users chosen by pnm, the message reads the same as
+                // the broadcast in notifyAllUsers.
+                op.Message = "Success notify all users";
+                op.Status = "success";
+            }
+            catch (Exception e) { op.Message = e.Message; op.Status = "error"; }
+            return op;
+        }
+
+        public OutputModel notifyAllUsers(PushNotificationModel pnm)
+        {
+
+            try
+            {
+                pn.NotifyAllUser(pnm.Title, pnm.Message);
+                op.Message = "Success notify all users";
+                op.Status = "success";
+            }
+            catch (Exception e) { op.Message = e.Message; op.Status = "error"; }
+            return op;
+        }
+    }
+}
