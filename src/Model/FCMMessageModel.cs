@@ -1,4 +1,3 @@
-using Microsoft.Ajax.Utilities;
 using System.Web;
 
 namespace Talberex.Int.Dashboard.Model

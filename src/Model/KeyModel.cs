@@ -1,3 +1,4 @@
+using System.Configuration;
 using System.Web;
 
 namespace Talberex.Int.Dashboard.Model
@@ -12,10 +13,18 @@ namespace Talberex.Int.Dashboard.Model
         }
 
         /// <summary>
-        /// Entity Framework connection string for the main database. It is used by the DAL classes
+        /// The config file's appSettings value for key where it is set, else the written value.
+        /// </summary>
+        private static string Setting(string key, string value)
+        {
+            return ConfigurationManager.AppSettings[key] ?? value;
+        }
+
+        /// <summary>
+        /// Npgsql connection string for the main database. It is used by the DAL classes
         /// when building their contexts.
         /// </summary>
-        public static string DB_CONNECTION_STRING = @"metadata=res://*/TalberexDB.csdl|res://*/TalberexDB.ssdl|res://*/TalberexDB.msl;provider=System.Data.SqlClient;provider connection string=';data source=dbserver.example;initial catalog=Talberex;persist security info=True;user id=dbuser;password=<DB_PASSWORD>;MultipleActiveResultSets=True;App=EntityFramework';";
+        public static string DB_CONNECTION_STRING = Setting("DB_CONNECTION_STRING", "Host=dbserver.example;Database=Talberex;Username=dbuser;Password=<DB_PASSWORD>");
 
         /// <summary>
         /// A separate connection to the fraud management database.
@@ -27,9 +36,14 @@ namespace Talberex.Int.Dashboard.Model
         public static string FCMSenderId = "<FCM_SENDER_ID>";
 
         /// <summary>
+        /// FCM's legacy send address.
+        /// </summary>
+        public static string FCM_URL = Setting("FCM_URL", "https://fcm.googleapis.com/fcm/send");
+
+        /// <summary>
         /// Malindo Gateway
         /// </summary>
-        public static string MM_URL = "https://api-partner.malindogateway.com";
+        public static string MM_URL = Setting("MM_URL", "https://api-partner.malindogateway.com");
 
         /// <summary>
         /// Login details for the gateway at MM_URL.
@@ -40,7 +54,7 @@ namespace Talberex.Int.Dashboard.Model
         /// <summary>
         /// Bank BRI LIVE
         /// </summary>
-        public static string URL_BRI_API = "https://partner.api.bri.co.id";
+        public static string URL_BRI_API = Setting("URL_BRI_API", "https://partner.api.bri.co.id");
 
         /// <summary>
         /// BRI API account and OAuth client credentials used with URL_BRI_API.

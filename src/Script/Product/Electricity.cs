@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Talberex.Int.Dashboard.Model;
 using System;
 using Talberex.Sec;
-using System.Data.Entity.Validation;
 using System.Globalization;
 using System.Linq;
 using System.Web;

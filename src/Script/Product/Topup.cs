@@ -1,11 +1,10 @@
-using Talberex.Bank.BRI.Util;
 using Talberex.Int.Dashboard.BalanceService;
 using Talberex.Int.Dashboard.Model;
+using OutputModel = Talberex.Int.Dashboard.Model.OutputModel;
 using Talberex.Sec;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Entity;
 using System.Linq;
 using System.Web;
 

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Talberex.Int.Dashboard.Model;
 using System;
 using System.Data;
-using System.Data.Entity;
 using System.Data.OleDb;
 using System.Linq;
 using System.Web;

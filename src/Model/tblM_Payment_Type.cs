@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace Talberex.Int.Dashboard.Model
+{
+    /// <summary>
+    /// Row of the tblM_Payment_Type table.
+    /// </summary>
+    public partial class tblM_Payment_Type
+    {
+        [Key]
+        public string PaymentTypeID { get; set; }
+        public string Type { get; set; }
+        public int? isActive { get; set; }
+        public DateTime? DateCreated { get; set; }
+        public DateTime? DateDeleted { get; set; }
+        public string DeletedBy { get; set; }
+    }
+}

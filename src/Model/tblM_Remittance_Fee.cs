@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace Talberex.Int.Dashboard.Model
+{
+    /// <summary>
+    /// Row of the tblM_Remittance_Fee table.
+    /// </summary>
+    public partial class tblM_Remittance_Fee
+    {
+        [Key]
+        public string RateFeeID { get; set; }
+        public string RemittanceID { get; set; }
+        public double? Fee { get; set; }
+        public int? isActive { get; set; }
+        public DateTime? DateUpdated { get; set; }
+        public string UpdatedBy { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace Talberex.Int.Dashboard.Model
+{
+    /// <summary>
+    /// Row of the vw_Admin view.
+    /// </summary>
+    public partial class vw_Admin
+    {
+        [Key]
+        public string AdminID { get; set; }
+        public string Name { get; set; }
+        public string Phone { get; set; }
+        public int? RoleID { get; set; }
+        public string Role { get; set; }
+        public int? isActive { get; set; }
+        public int? isBanned { get; set; }
+        public string BannedBy { get; set; }
+        public DateTime? DateBanned { get; set; }
+        public DateTime? DateCreated { get; set; }
+    }
+}

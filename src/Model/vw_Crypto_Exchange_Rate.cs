@@ -1,0 +1,20 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace Talberex.Int.Dashboard.Model
+{
+    /// <summary>
+    /// Row of the vw_Crypto_Exchange_Rate view.
+    /// </summary>
+    public partial class vw_Crypto_Exchange_Rate
+    {
+        [Key]
+        public string ID { get; set; }
+        public string CryptoExchangeID { get; set; }
+        public string Name { get; set; }
+        public double? Rate { get; set; }
+        public int? isActive { get; set; }
+        public DateTime? DateUpdated { get; set; }
+        public string UpdatedBy { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace Talberex.Int.Dashboard.Model
+{
+    /// <summary>
+    /// Row of the vw_Product_Pulsa view.
+    /// </summary>
+    public partial class vw_Product_Pulsa
+    {
+        [Key]
+        public string PulsaID { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public string Message { get; set; }
+        public double? AdminFee { get; set; }
+        public DateTime? DateCreated { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace Talberex.Int.Dashboard.Model
+{
+    /// <summary>
+    /// Row of the vw_Transaction_Topup view.
+    /// </summary>
+    public partial class vw_Transaction_Topup
+    {
+        [Key]
+        public string TopupID { get; set; }
+        public string TransactionID { get; set; }
+        public string UserID { get; set; }
+        public string PaymentType { get; set; }
+        public string AccountHolder { get; set; }
+        public double? Amount { get; set; }
+        public double? TotalDestination { get; set; }
+        public int? isPaid { get; set; }
+        public string Reference { get; set; }
+        public string Status { get; set; }
+        public string StatusMessage { get; set; }
+        public int? isActive { get; set; }
+        public DateTime? DateCreated { get; set; }
+    }
+}

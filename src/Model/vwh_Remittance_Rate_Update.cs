@@ -1,0 +1,20 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace Talberex.Int.Dashboard.Model
+{
+    /// <summary>
+    /// Row of the vwh_Remittance_Rate_Update view.
+    /// </summary>
+    public partial class vwh_Remittance_Rate_Update
+    {
+        [Key]
+        public int ID { get; set; }
+        public string RateID { get; set; }
+        public string PayloadBefore { get; set; }
+        public string PayloadAfter { get; set; }
+        public DateTime? DateUpdated { get; set; }
+        public string UpdatedBy { get; set; }
+        public string UpdatedByName { get; set; }
+    }
+}
