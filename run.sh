@@ -42,9 +42,39 @@ build() {
   dotnet build src -nologo -v q
 }
 
+stop() {
+  for name in nginx fastcgi; do
+    if [ -f "$RUN/$name.pid" ]; then kill "$(cat "$RUN/$name.pid")" 2>/dev/null || true; rm -f "$RUN/$name.pid"; fi
+  done
+  if [ -f "$DATA/pg/postmaster.pid" ]; then su postgres -c "$PGBIN/pg_ctl -D '$DATA/pg' -w stop" >/dev/null || true; fi
+}
+
+host() {
+  # Mono's host can crash when bin/ changes under it, so it is started anew after a build.
+  for name in nginx fastcgi; do
+    if [ -f "$RUN/$name.pid" ]; then kill "$(cat "$RUN/$name.pid")" 2>/dev/null || true; rm -f "$RUN/$name.pid"; fi
+  done
+  sleep 1
+  nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 > "$RUN/fastcgi.log" 2>&1 &
+  echo $! > "$RUN/fastcgi.pid"
+  nginx -p "$ROOT/" -c host/nginx.conf
+  for i in $(seq 1 60); do
+    curl -sf -o /dev/null "http://127.0.0.1:8080/Script/Master.svc?wsdl" && break
+    sleep 1
+  done
+  echo "Services:"
+  (cd src && ls Script/*.svc Script/Product/*.svc) | sed 's|^|  http://127.0.0.1:8080/|'
+}
+
 case "${1:-}" in
+  start)
+    install; database; build; host
+    ;;
+  stop)
+    stop
+    ;;
   test)
-    install; database; build
+    install; database; build; host
     dotnet test tests -nologo
     ;;
   *) echo "usage: bash run.sh test|start|stop"; exit 2 ;;
