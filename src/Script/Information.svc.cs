@@ -100,7 +100,7 @@ namespace Talberex.Int.Dashboard.Script
                 db.SaveChanges();
 
                 inf.DateCreated = DateTime.Now;
-                inf.isActive = 0;
+                inf.isActive = 1;
                 inf.ID = Guid.NewGuid().ToString();
 
                 db.tblT_Information.Add(inf);

@@ -368,7 +368,7 @@ namespace Talberex.Int.Dashboard.Script.Product
                     checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString(a1));
 
                     //store and log adjust the balance wallet
-                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", a1, calctopup, minimumtopup, a1, DateTime.Now);
+                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", a1, calctopup, maxtopup, a1, DateTime.Now);
                 }
                 else
                 {
@@ -475,7 +475,7 @@ namespace Talberex.Int.Dashboard.Script.Product
                     checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString(a1));
 
                     //store and log adjust the balance wallet
-                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", a1, calctopup, minimumtopup, a1, DateTime.Now);
+                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", a1, calctopup, maxtopup, a1, DateTime.Now);
                 }
                 else
                 {
