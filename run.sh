@@ -40,10 +40,11 @@ database() {
 
 build() {
   dotnet build src -nologo -v q
+  dotnet build stubs -nologo -v q
 }
 
 stop() {
-  for name in nginx fastcgi; do
+  for name in nginx fastcgi stubs; do
     if [ -f "$RUN/$name.pid" ]; then kill "$(cat "$RUN/$name.pid")" 2>/dev/null || true; rm -f "$RUN/$name.pid"; fi
   done
   if [ -f "$DATA/pg/postmaster.pid" ]; then su postgres -c "$PGBIN/pg_ctl -D '$DATA/pg' -w stop" >/dev/null || true; fi
@@ -51,10 +52,13 @@ stop() {
 
 host() {
   # Mono's host can crash when bin/ changes under it, so it is started anew after a build.
-  for name in nginx fastcgi; do
+  for name in nginx fastcgi stubs; do
     if [ -f "$RUN/$name.pid" ]; then kill "$(cat "$RUN/$name.pid")" 2>/dev/null || true; rm -f "$RUN/$name.pid"; fi
   done
   sleep 1
+  # The stand-ins in stubs/ for the Balance service, Malindo Gateway, BRI and FCM (127.0.0.1:8091-8094).
+  nohup mono stubs/bin/Debug/net48/Stubs.exe > "$RUN/stubs.out" 2>&1 &
+  echo $! > "$RUN/stubs.pid"
   nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 > "$RUN/fastcgi.log" 2>&1 &
   echo $! > "$RUN/fastcgi.pid"
   nginx -p "$ROOT/" -c host/nginx.conf
@@ -64,6 +68,7 @@ host() {
   done
   echo "Services:"
   (cd src && ls Script/*.svc Script/Product/*.svc) | sed 's|^|  http://127.0.0.1:8080/|'
+  echo "Stand-ins: Balance http://127.0.0.1:8091/Balance.svc, Malindo Gateway :8092, BRI :8093, FCM :8094 (records in .run/)"
 }
 
 case "${1:-}" in
