@@ -12,7 +12,7 @@ namespace Talberex.Int.Dashboard.Tests
         [Fact]
         public void EverySvcAnswersThroughTheHost()
         {
-            var all = new FilterTransactionModel { UserID = "all", ProductID = "all", Status = "all", Sort = "all" };
+            Assert.Equal("success", Host.Channel<IAdmin>("Script/Admin.svc").getAllAdmin(1, 1).Status);
             Assert.Equal("success", Host.Channel<ICryptoExchange>("Script/CryptoExchange.svc").getCryptoExchangeList().Status);
             Assert.Equal("success", Host.Channel<IDashboard>("Script/Dashboard.svc").getProductComplete().Status);
             Assert.Equal("success", Host.Channel<IGoldExchange>("Script/GoldExchange.svc").getSellPrice().Status);

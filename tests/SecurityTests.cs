@@ -14,7 +14,7 @@ namespace Talberex.Int.Dashboard.Tests
             string phone = "08" + DateTime.Now.Ticks;
             using (var db = Db.Context())
             {
-                db.tblM_Admin.Add(new tblM_Admin { AdminID = Guid.NewGuid().ToString(), Name = "Admin", Phone = phone, Password = Secure.APPtoDB("s3cret") });
+                db.tblM_Admin.Add(new tblM_Admin { AdminID = Guid.NewGuid().ToString(), Name = "Admin", Phone = phone, Password = Secure.APPtoDB("s3cret"), DateCreated = DateTime.Now });
                 db.SaveChanges();
             }
 
