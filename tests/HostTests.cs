@@ -20,6 +20,7 @@ namespace Talberex.Int.Dashboard.Tests
             Assert.Equal("success", Host.Channel<IKYC>("Script/KYC.svc").getAllPendingKYC().Status);
             Assert.Equal("success", Host.Channel<IMarketing>("Script/Marketing.svc").getAllPromoBanner().Status);
             Assert.Equal("success", Host.Channel<IMaster>("Script/Master.svc").getAllBanks().Status);
+            Assert.Equal("success", Host.Channel<IRemittance>("Script/Remittance.svc").getRemittanceList().Status);
             Assert.False(Host.Channel<ISecurity>("Script/Security.svc").validate("none", "none"));
             Assert.NotEqual("error", Host.Channel<ITransaction>("Script/Transaction.svc").getTransactionByStatus("all").Status);
             Assert.NotEqual("error", Host.Channel<IUser>("Script/User.svc").getAllUser("all").Status);

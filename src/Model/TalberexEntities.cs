@@ -72,6 +72,8 @@ namespace Talberex.Int.Dashboard.Model
         public virtual DbSet<tblM_Remittance_Company> tblM_Remittance_Company { get; set; }
         public virtual DbSet<tblM_Remittance_Company_Branch> tblM_Remittance_Company_Branch { get; set; }
         public virtual DbSet<tblM_Remittance_Fee> tblM_Remittance_Fee { get; set; }
+        public virtual DbSet<tblM_Remittance_Rate> tblM_Remittance_Rate { get; set; }
+        public virtual DbSet<tblH_Remittance_Rate_Update> tblH_Remittance_Rate_Update { get; set; }
         public virtual DbSet<tblH_Remittance_AdminFee_Update> tblH_Remittance_AdminFee_Update { get; set; }
         public virtual DbSet<vw_Admin> vw_Admin { get; set; }
         public virtual DbSet<vw_Bank> vw_Bank { get; set; }
