@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Newtonsoft.Json;
 using Talberex.Int.Dashboard.Model;
 using Talberex.Sec;
 using Xunit;
@@ -69,6 +70,15 @@ namespace Talberex.Int.Dashboard.Tests
                 db.SaveChanges();
             }
             return topupid;
+        }
+
+        /// <summary>
+        /// The JSON string in op.Data, read as T, once op's status is checked.
+        /// </summary>
+        public static T Data<T>(OutputModel op, string status = "success")
+        {
+            Assert.Equal(status, op.Status);
+            return JsonConvert.DeserializeObject<T>((string)op.Data);
         }
 
         /// <summary>
