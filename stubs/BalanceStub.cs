@@ -1,3 +1,4 @@
+// Stand-in for the Balance WCF service (not the real one); see README.
 using System;
 using System.ServiceModel;
 using Talberex.Int.Dashboard.Model;

@@ -1,3 +1,4 @@
+// Stand-in for BRI's API (not the real one); see README.
 using System;
 using System.Collections.Concurrent;
 using System.Net;

@@ -1,3 +1,4 @@
+// Stand-in for FCM's legacy send address (not the real one); see README.
 using System;
 using System.Collections.Generic;
 using System.Net;

@@ -1,3 +1,4 @@
+// Stand-in for Malindo Gateway's partner API (not the real one); see README.
 using System;
 using System.Net;
 using System.Text;

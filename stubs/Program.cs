@@ -1,3 +1,4 @@
+// Stand-ins for the outside servers the dashboard calls (not the real servers); see README.
 using System;
 using System.Configuration;
 using System.IO;
