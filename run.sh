@@ -43,18 +43,20 @@ build() {
   dotnet build stubs -nologo -v q
 }
 
-stop() {
+kill_recorded() {
   for name in nginx fastcgi stubs; do
     if [ -f "$RUN/$name.pid" ]; then kill "$(cat "$RUN/$name.pid")" 2>/dev/null || true; rm -f "$RUN/$name.pid"; fi
   done
+}
+
+stop() {
+  kill_recorded
   if [ -f "$DATA/pg/postmaster.pid" ]; then su postgres -c "$PGBIN/pg_ctl -D '$DATA/pg' -w stop" >/dev/null || true; fi
 }
 
 host() {
   # Mono's host can crash when bin/ changes under it, so it is started anew after a build.
-  for name in nginx fastcgi stubs; do
-    if [ -f "$RUN/$name.pid" ]; then kill "$(cat "$RUN/$name.pid")" 2>/dev/null || true; rm -f "$RUN/$name.pid"; fi
-  done
+  kill_recorded
   sleep 1
   # The stand-ins in stubs/ for the Balance service, Malindo Gateway, BRI and FCM (127.0.0.1:8091-8094).
   nohup mono stubs/bin/Debug/net48/Stubs.exe > "$RUN/stubs.out" 2>&1 &

@@ -58,6 +58,22 @@ namespace Talberex.Int.Dashboard.Tests
         }
 
         /// <summary>
+        /// A transfer to bank (added first where it has no id yet), with its transaction, both in
+        /// the given status; returns the TransferID.
+        /// </summary>
+        public static string Transfer(string uid, string status, tblM_Bank bank)
+        {
+            string id = NewId();
+            using (var db = Context())
+            {
+                if (bank.BankID == 0) { db.tblM_Bank.Add(bank); db.SaveChanges(); }
+                db.tblT_Transaction_Transfer.Add(new tblT_Transaction_Transfer { TransferID = id, TransactionID = Transaction(uid, "Transfer", status, 100), UserID = uid, BankID = bank.BankID, Amount = 100, Status = status });
+                db.SaveChanges();
+            }
+            return id;
+        }
+
+        /// <summary>
         /// A top-up request with its transaction, both in the given status; returns the TopupID.
         /// </summary>
         public static string Topup(string uid, string status, double amount, double totalDestination = 0)

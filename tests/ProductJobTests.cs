@@ -81,28 +81,15 @@ namespace Talberex.Int.Dashboard.Tests
 
             var bri = new tblM_Bank { Code = Db.NewId(), Name = "PT BANK RAKYAT INDONESIA (PERSERO)" };
             var other = new tblM_Bank { Code = Db.NewId(), Name = "BANK LAIN" };
-            Transfers(uid, bri, other);
+            foreach (var bank in new[] { bri, other }) Db.Transfer(uid, "completed", bank);
             var shares = Db.Data<List<BankAnalyticModel>>(new DashboardService().getBankTransferAnalyticByTotal());
-            Transfers(uid, bri, bri, other);
+            foreach (var bank in new[] { bri, bri, other }) Db.Transfer(uid, "completed", bank);
             var now = Db.Data<List<BankAnalyticModel>>(new DashboardService().getBankTransferAnalyticByTotal());
             Assert.Equal(new[] { "BRI", "BNI", "BCA", "Mandiri", "Others" }, now.Select(b => b.Bank));
             Assert.Equal(Convert.ToInt32(shares[0].Data) + 2, Convert.ToInt32(now[0].Data));
             Assert.Equal(Convert.ToInt32(shares[4].Data) + 1, Convert.ToInt32(now[4].Data));
             int total = now.Sum(b => Convert.ToInt32(b.Data));
             Assert.Equal(100 * Convert.ToInt32(now[0].Data) / total, now[0].Percentage);
-        }
-
-        private static void Transfers(string uid, params tblM_Bank[] banks)
-        {
-            using (var db = Db.Context())
-            {
-                foreach (var bank in banks)
-                {
-                    if (bank.BankID == 0) { db.tblM_Bank.Add(bank); db.SaveChanges(); }
-                    db.tblT_Transaction_Transfer.Add(new tblT_Transaction_Transfer { TransferID = Db.NewId(), TransactionID = Db.Transaction(uid, "Transfer", "completed", 1), BankID = bank.BankID, Status = "completed" });
-                }
-                db.SaveChanges();
-            }
         }
     }
 }

@@ -41,7 +41,7 @@ namespace Talberex.Int.Dashboard.Tests
         [Fact]
         public void ProductTransactionsAreListedAndFiltered()
         {
-            string transfer = Transfer("pending"), withdraw = Withdraw("created"), topup = Db.Topup(uid, "created", 5);
+            string transfer = Db.Transfer(uid, "pending", bank), withdraw = Withdraw("created"), topup = Db.Topup(uid, "created", 5);
             string elec = Db.NewId(), water = Db.NewId();
             using (var db = Db.Context())
             {
@@ -70,7 +70,7 @@ namespace Talberex.Int.Dashboard.Tests
         [Fact]
         public void CancelledPendingTransferAndWithdrawAreRefundedWithSettlements()
         {
-            string transfer = Transfer("created"), withdraw = Withdraw("created");
+            string transfer = Db.Transfer(uid, "created", bank), withdraw = Withdraw("created");
             Assert.Equal("success", new Transaction().cancelPendingTransfer(transfer).Status);
             Assert.Equal("failed", new Transaction().cancelPendingTransfer(transfer).Status);
             Assert.Equal("success", new Transaction().cancelPendingWithdraw(withdraw).Status);
@@ -88,7 +88,7 @@ namespace Talberex.Int.Dashboard.Tests
         {
             string adminid = Db.NewId();
             using (var db = Db.Context()) { db.tblM_Admin.Add(new tblM_Admin { AdminID = adminid, Name = "Holder" }); db.SaveChanges(); }
-            string approved = Transfer("on process"), cancelled = Transfer("on process");
+            string approved = Db.Transfer(uid, "on process", bank), cancelled = Db.Transfer(uid, "on process", bank);
             foreach (var id in new[] { approved, cancelled })
             {
                 string traid = Db.Context().tblT_Transaction_Transfer.Single(p => p.TransferID == id).TransactionID;
@@ -104,18 +104,6 @@ namespace Talberex.Int.Dashboard.Tests
             Assert.Equal("completed", db2.tblT_Transaction_Transfer.Single(p => p.TransferID == approved).Status);
             Assert.Equal("Hold by admin : Holder (" + adminid + ") | no", db2.tblT_Transaction_Transfer.Single(p => p.TransferID == cancelled).StatusMessage);
             Assert.Equal(1100, double.Parse(Secure.DecryptDB(db2.tblM_User_Balance.Single(p => p.UserID == uid).Balance)));
-        }
-
-        private string Transfer(string status)
-        {
-            string id = Db.NewId();
-            using (var db = Db.Context())
-            {
-                if (bank.BankID == 0) { db.tblM_Bank.Add(bank); db.SaveChanges(); }
-                db.tblT_Transaction_Transfer.Add(new tblT_Transaction_Transfer { TransferID = id, TransactionID = Db.Transaction(uid, "Transfer", status, 100), UserID = uid, BankID = bank.BankID, Amount = 100, Status = status });
-                db.SaveChanges();
-            }
-            return id;
         }
 
         private string Withdraw(string status)
