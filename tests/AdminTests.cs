@@ -29,6 +29,7 @@ namespace Talberex.Int.Dashboard.Tests
             Assert.Equal("failed", admin.login(new tblM_Admin { Phone = phone, Password = "first" }).Status);
             Assert.Equal("success", admin.login(new tblM_Admin { Phone = phone, Password = "second" }).Status);
 
+            Assert.Equal("success", admin.register(new tblM_Admin { Name = "Budi", Phone = phone + "1", Password = "x" }).Status);
             int count = Db.Context().vw_Admin.Count();
             Assert.Contains(Page(admin, 1, count), a => a.AdminID == id);
             var firstTwo = Page(admin, 1, 2);
