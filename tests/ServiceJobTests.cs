@@ -95,8 +95,11 @@ namespace Talberex.Int.Dashboard.Tests
         [Fact]
         public void UsersAreListedWithAppBalanceKycAndStatus()
         {
-            string kyc = Db.User(1500, 250, kyc: true), banned = Db.User(0, 0, isBanned: 1);
-            var active = Assert.Single(Db.Data<List<vw_User>>(new User().getActiveUser()), u => u.UserID == kyc);
+            string kyc = Db.User(1500, 250, kyc: true), banned = Db.User(0, 0, isBanned: 1), nobalance = Db.User(0, 0);
+            using (var db = Db.Context()) { db.tblM_User_Balance.Remove(db.tblM_User_Balance.Single(p => p.UserID == nobalance)); db.SaveChanges(); }
+            var users = Db.Data<List<vw_User>>(new User().getActiveUser());
+            Assert.Null(Assert.Single(users, u => u.UserID == nobalance).Balance);
+            var active = Assert.Single(users, u => u.UserID == kyc);
             Assert.Equal(new[] { "1500", "250" }, new[] { active.Balance.Balance, active.Balance.BalanceHold });
             Assert.Equal(kyc, active.KYC.UserID);
 
@@ -135,6 +138,9 @@ namespace Talberex.Int.Dashboard.Tests
                 db.SaveChanges();
             }
             Assert.Contains(name, (string)new CryptoExchange().getCryptoExchangeList().Data);
+            var crypto = new CryptoExchange();
+            crypto.getCryptoExchangeList();
+            Assert.Null(crypto.getRate("none").Data);
             Assert.Equal(100, Db.Data<vw_Crypto_Exchange_Rate>(new CryptoExchange().getRate(ex)).Rate);
             Assert.Equal(2, Db.Data<vw_Crypto_Exchange_Fee>(new CryptoExchange().getFee(ex)).Fee);
 
@@ -159,7 +165,7 @@ namespace Talberex.Int.Dashboard.Tests
             }
             Assert.Equal(id, Db.Data<vw_Gold_Exchange_Price>(new GoldExchange().getSellPrice()).ID);
             Assert.Equal(950000, Db.Data<vw_Gold_Exchange_Price>(new GoldExchange().updateSellPrice(new vw_Gold_Exchange_Price { SellPrice = 950000, UpdatedBy = "admin" })).SellPrice);
-            var h = Db.Context().tblH_Gold_Exchange_Price_Update.Single(p => p.GoldExchangePriceID == id);
+            var h = Assert.Single(Db.Data<List<tblH_Gold_Exchange_Price_Update>>(new GoldExchange().getRateHistory(id)));
             Assert.Equal(900000, JsonConvert.DeserializeObject<tblM_Gold_Exchange_Price>(h.PayloadBefore).SellPrice);
             Assert.Equal(950000, JsonConvert.DeserializeObject<tblM_Gold_Exchange_Price>(h.PayloadAfter).SellPrice);
         }

@@ -77,6 +77,24 @@ namespace Talberex.Int.Dashboard.Tests
             Assert.Contains(Settlements(kyc), r => r.Type == "Hold Balance" && r.Amount == 200000 && r.Balance == 100000000);
         }
 
+        [Fact]
+        public void TopupApprovalWhoseBalanceStepFailsIsAnErrorAndCanBeApprovedAgain()
+        {
+            var topup = Host.Channel<ITopup>("Script/Product/Topup.svc");
+            string uid = Db.NewId();
+            string topupid = Db.Topup(uid, "created", 300000), bankid = Db.Topup(uid, "payment confirmation", 1, 200000);
+            Assert.Equal("error", topup.approveTopupByTransactionId(topupid, "admin-1").Status);
+            Assert.Equal("error", topup.approveTopupBankByTransactionId(bankid, "admin-1").Status);
+            using (var db = Db.Context())
+            {
+                db.tblM_User_Balance.Add(new tblM_User_Balance { UserID = uid, Balance = Secure.EncryptDB("0"), BalanceHold = Secure.EncryptDB("0") });
+                db.SaveChanges();
+            }
+            Assert.Equal("success", topup.approveTopupByTransactionId(topupid, "admin-1").Status);
+            Assert.Equal("success", topup.approveTopupBankByTransactionId(bankid, "admin-1").Status);
+            AssertBalance(uid, 500000, 0);
+        }
+
         private static void AssertBalance(string uid, double balance, double hold)
         {
             var b = Db.Context().tblM_User_Balance.Single(p => p.UserID == uid);

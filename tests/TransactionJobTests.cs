@@ -31,7 +31,7 @@ namespace Talberex.Int.Dashboard.Tests
             Assert.Equal(done, Assert.Single(Db.Data<List<vw_Transaction>>(new Transaction().getTransactionFilter(Filter(uid, fromDays: -1)))).TransactionID);
             Assert.Equal(open, Assert.Single(Db.Data<List<vw_Transaction>>(new Transaction().getTransactionFilter(Filter(uid, status: "created")))).TransactionID);
             Assert.Equal(done, Assert.Single(Db.Data<List<vw_Transaction>>(new Transaction().getTransactionHistory(uid, "all"))).TransactionID);
-            Assert.Equal(2, Db.Data<List<vw_Transaction>>(new Transaction().getTransactionHistoryFilter(Filter(uid))).Count);
+            Assert.Equal(done, Assert.Single(Db.Data<List<vw_Transaction>>(new Transaction().getTransactionHistoryFilter(Filter(uid)))).TransactionID);
             Assert.Contains(Db.Data<List<vw_Transaction>>(new Transaction().getTransactionByStatus("created")), t => t.TransactionID == open);
             Assert.Equal(done, Assert.Single(Db.Data<List<vw_Transaction>>(new Transaction().getTransactionByProductAndStatus(product, "all"))).TransactionID);
             Assert.Equal(open, Assert.Single(Db.Data<List<vw_Transaction>>(new Transaction().getTransactionByUserAndProductAndStatus(uid, "all", "created"))).TransactionID);
@@ -41,7 +41,7 @@ namespace Talberex.Int.Dashboard.Tests
         [Fact]
         public void ProductTransactionsAreListedAndFiltered()
         {
-            string transfer = Db.Transfer(uid, "pending", bank), withdraw = Withdraw("created"), topup = Db.Topup(uid, "created", 5);
+            string transfer = Db.Transfer(uid, "pending", bank), withdraw = Withdraw("created", uid), topup = Db.Topup(uid, "created", 5);
             string elec = Db.NewId(), water = Db.NewId();
             using (var db = Db.Context())
             {
@@ -70,7 +70,7 @@ namespace Talberex.Int.Dashboard.Tests
         [Fact]
         public void CancelledPendingTransferAndWithdrawAreRefundedWithSettlements()
         {
-            string transfer = Db.Transfer(uid, "created", bank), withdraw = Withdraw("created");
+            string transfer = Db.Transfer(uid, "created", bank), withdraw = Withdraw("created", uid);
             Assert.Equal("success", new Transaction().cancelPendingTransfer(transfer).Status);
             Assert.Equal("failed", new Transaction().cancelPendingTransfer(transfer).Status);
             Assert.Equal("success", new Transaction().cancelPendingWithdraw(withdraw).Status);
@@ -81,6 +81,25 @@ namespace Talberex.Int.Dashboard.Tests
             var refunds = db.tblH_User_Balance.Where(p => p.UserID == uid && p.Type == "Refund").Select(p => p.Balance).ToList();
             Assert.Equal(new double?[] { 1100, 1200 }, refunds.OrderBy(b => b));
             Assert.Equal("failed", db.tblT_Transaction_Withdraw.Single(p => p.WithdrawID == withdraw).Status);
+        }
+
+        [Fact]
+        public void CancelWhoseRefundFailsIsAnErrorAndLeavesTheTransferToCancelAgain()
+        {
+            string nobalance = Db.NewId();
+            string transfer = Db.Transfer(nobalance, "created", bank), pending = Db.Transfer(nobalance, "pending", bank), withdraw = Withdraw("created", nobalance);
+            Assert.Equal("error", new Transaction().cancelPendingTransfer(transfer).Status);
+            Assert.Equal("error", new Transaction().cancelPendingTransferNew(new tblT_Transaction_Transfer { TransactionID = pending }).Status);
+            Assert.Equal("error", new Transaction().cancelPendingWithdraw(withdraw).Status);
+            using (var db = Db.Context())
+            {
+                db.tblM_User_Balance.Add(new tblM_User_Balance { UserID = nobalance, Balance = Secure.EncryptDB("0"), BalanceHold = Secure.EncryptDB("0") });
+                db.SaveChanges();
+            }
+            Assert.Equal("success", new Transaction().cancelPendingTransfer(transfer).Status);
+            Assert.Equal("success", new Transaction().cancelPendingTransferNew(new tblT_Transaction_Transfer { TransactionID = pending }).Status);
+            Assert.Equal("success", new Transaction().cancelPendingWithdraw(withdraw).Status);
+            Assert.Equal(300, double.Parse(Secure.DecryptDB(Db.Context().tblM_User_Balance.Single(p => p.UserID == nobalance).Balance)));
         }
 
         [Fact]
@@ -106,12 +125,12 @@ namespace Talberex.Int.Dashboard.Tests
             Assert.Equal(1100, double.Parse(Secure.DecryptDB(db2.tblM_User_Balance.Single(p => p.UserID == uid).Balance)));
         }
 
-        private string Withdraw(string status)
+        private static string Withdraw(string status, string user)
         {
             string id = Db.NewId();
             using (var db = Db.Context())
             {
-                db.tblT_Transaction_Withdraw.Add(new tblT_Transaction_Withdraw { WithdrawID = id, TransactionID = Db.Transaction(uid, "Withdraw", status, 100), UserID = uid, Amount = 100, Status = status });
+                db.tblT_Transaction_Withdraw.Add(new tblT_Transaction_Withdraw { WithdrawID = id, TransactionID = Db.Transaction(user, "Withdraw", status, 100), UserID = user, Amount = 100, Status = status });
                 db.SaveChanges();
             }
             return id;

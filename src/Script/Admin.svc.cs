@@ -14,12 +14,12 @@ namespace Talberex.Int.Dashboard.Script
     public class Admin : IAdmin
     {
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        private OutputModel op = new OutputModel();
 
         public void adminViewModel(vw_Admin c) { }
 
         public OutputModel register(tblM_Admin adm)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var checkPhone = db.tblM_Admin.Where(p => p.Phone == adm.Phone).FirstOrDefault();
@@ -46,6 +46,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel login(tblM_Admin use)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 string password = Secure.APPtoDB(use.Password);
@@ -66,6 +67,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel ban(string adminid, string bannedadminid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var admin = db.tblM_Admin.Where(p => p.AdminID == bannedadminid).FirstOrDefault();
@@ -88,6 +90,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel changePassword(PasswordChangeModel pas)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var admin = db.tblM_Admin.Where(p => p.AdminID == pas.AdminID).FirstOrDefault();
@@ -108,6 +111,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllAdmin(int page, int limit)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Page 1 is the first page; page and limit are used as given.
@@ -123,6 +127,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel postActivity(tblH_Dashboard_Admin_Activity_Log a)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 a.ID = Guid.NewGuid().ToString();

@@ -14,16 +14,12 @@ namespace Talberex.Int.Dashboard.Script
         /// </summary>
         TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
 
-        /// <summary>
-        /// One OutputModel is shared by every call on this instance; a branch that sets no Data
-        /// leaves whatever an earlier call stored there.
-        /// </summary>
-        OutputModel op = new OutputModel();
         public void cryptoExchangeModel(tblM_Crypto_Exchange rr)
         {
         }
         public OutputModel getCryptoExchangeList()
         {
+            OutputModel op = new OutputModel();
 
             try
             {
@@ -55,6 +51,7 @@ namespace Talberex.Int.Dashboard.Script
         }
         public OutputModel getRate(string rid)
         {
+            OutputModel op = new OutputModel();
 
             try
             {
@@ -86,6 +83,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel updateRate(vw_Crypto_Exchange_Rate rt)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Only an active rate row can be updated; an inactive or unknown ID falls to the
@@ -147,6 +145,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getRateHistory(string id)
         {
+            OutputModel op = new OutputModel();
 
             try
             {
@@ -178,6 +177,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getFee(string rid)
         {
+            OutputModel op = new OutputModel();
 
             try
             {
@@ -209,6 +209,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel updateFee(vw_Crypto_Exchange_Fee rt)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Only an active fee row is updated; otherwise nothing is saved and the result
@@ -263,6 +264,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getFeeHistory(string id)
         {
+            OutputModel op = new OutputModel();
 
             try
             {

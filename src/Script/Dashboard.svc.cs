@@ -11,7 +11,6 @@ namespace Talberex.Int.Dashboard.Script
     {
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
 
-        OutputModel op = new OutputModel();
 
         #region "TEST"
 
@@ -40,6 +39,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getDashboardData()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 DashboardModel DSB = new DashboardModel();
@@ -92,6 +92,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getBankTransferAnalyticByTotal()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<BankAnalyticModel> listBAM = new List<BankAnalyticModel>();
@@ -102,7 +103,7 @@ namespace Talberex.Int.Dashboard.Script
                 List<vw_Transaction_Transfer> BRI = data.Where(p => p.BankName.Contains("BANK RAKYAT INDONESIA")).ToList();
                 BAModel.Bank = "BRI";
                 BAModel.Data = BRI.Count;
-                BAModel.Percentage = (100 * BRI.Count) / data.Count;
+                BAModel.Percentage = (100 * BRI.Count) / Math.Max(data.Count, 1);
                 BAModel.Color = "#06549c";
                 listBAM.Add(BAModel);
 
@@ -111,7 +112,7 @@ namespace Talberex.Int.Dashboard.Script
                 List<vw_Transaction_Transfer> BNI = data.Where(p => p.BankName.Contains("BANK NEGARA INDONESIA")).ToList();
                 BAModel.Bank = "BNI";
                 BAModel.Data = BNI.Count;
-                BAModel.Percentage = (100 * BNI.Count) / data.Count;
+                BAModel.Percentage = (100 * BNI.Count) / Math.Max(data.Count, 1);
                 BAModel.Color = "#f15a23";
                 listBAM.Add(BAModel);
 
@@ -120,7 +121,7 @@ namespace Talberex.Int.Dashboard.Script
                 List<vw_Transaction_Transfer> BCA = data.Where(p => p.BankName.Contains("BANK CENTRAL ASIA")).ToList();
                 BAModel.Bank = "BCA";
                 BAModel.Data = BCA.Count;
-                BAModel.Percentage = (100 * BCA.Count) / data.Count;
+                BAModel.Percentage = (100 * BCA.Count) / Math.Max(data.Count, 1);
                 BAModel.Color = "#0060ad";
                 listBAM.Add(BAModel);
 
@@ -129,7 +130,7 @@ namespace Talberex.Int.Dashboard.Script
                 List<vw_Transaction_Transfer> Mandiri = data.Where(p => p.BankName.Contains("BANK MANDIRI")).ToList();
                 BAModel.Bank = "Mandiri";
                 BAModel.Data = Mandiri.Count;
-                BAModel.Percentage = (100 * Mandiri.Count) / data.Count;
+                BAModel.Percentage = (100 * Mandiri.Count) / Math.Max(data.Count, 1);
                 BAModel.Color = "#ffb600";
                 listBAM.Add(BAModel);
 
@@ -137,7 +138,7 @@ namespace Talberex.Int.Dashboard.Script
                 BAModel = new BankAnalyticModel();
                 BAModel.Bank = "Others";
                 BAModel.Data = data.Count - Mandiri.Count - BCA.Count - BNI.Count - BRI.Count;
-                BAModel.Percentage = (100 * (data.Count - Mandiri.Count - BCA.Count - BNI.Count - BRI.Count)) / data.Count;
+                BAModel.Percentage = (100 * (data.Count - Mandiri.Count - BCA.Count - BNI.Count - BRI.Count)) / Math.Max(data.Count, 1);
                 BAModel.Color = "#818181";
                 listBAM.Add(BAModel);
 
@@ -161,6 +162,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getProductComplete()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 ProductCompleteModel PCM = new ProductCompleteModel();

@@ -9,10 +9,10 @@ namespace Talberex.Int.Dashboard.Script
     {
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
 
-        OutputModel op = new OutputModel();
 
         public OutputModel getSellPrice()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var rate = db.vw_Gold_Exchange_Price.Where(p => p.isActive == 1).FirstOrDefault();
@@ -39,6 +39,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel updateSellPrice(vw_Gold_Exchange_Price rt)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var rate = db.tblM_Gold_Exchange_Price.Where(p => p.isActive == 1).FirstOrDefault();
@@ -88,9 +89,10 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getRateHistory(string id)
         {
+            OutputModel op = new OutputModel();
             try
             {
-                var his = db.vwh_Remittance_Rate_Update.Where(p => p.RateID == id).OrderByDescending(p => p.ID).ToList();
+                var his = db.tblH_Gold_Exchange_Price_Update.Where(p => p.GoldExchangePriceID == id).OrderByDescending(p => p.ID).ToList();
                 if (his.Count > 0)
                 {
                     op.Message = "Success retrieve rate history";
@@ -114,6 +116,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getFee(string rid)
         {
+            OutputModel op = new OutputModel();
             try {
                 vw_Remittance_Fee v = db.vw_Remittance_Fee.Where(p => p.RemittanceID == rid && p.isActive == 1).FirstOrDefault();
 
@@ -140,6 +143,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel updateFee(vw_Remittance_Fee rt)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 //update fee
@@ -191,6 +195,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getFeeHistory(string id)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var his = db.vwh_Remittance_AdminFee_Update.Where(p => p.AdminFeeID == id).OrderByDescending(p => p.ID).ToList();

@@ -4,7 +4,7 @@ using System.ServiceModel;
 namespace Talberex.Int.Dashboard.Script
 {
     /// <summary>
-    /// Gold sell price contract, with the remittance rate and fee history operations that
+    /// Gold sell price contract, with its update history and the remittance fee operations that
     /// GoldExchange serves.
     /// </summary>
     [ServiceContract]

@@ -8,12 +8,12 @@ namespace Talberex.Int.Dashboard.Script
     {
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
 
-        OutputModel op = new OutputModel();
 
         #region "ENDPOINTS"
 
         public OutputModel getAllInformation(FilterInformationModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var res = db.tblT_Information.OrderByDescending(p => p.DateCreated).ToList();
@@ -60,6 +60,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getInformationByID(string id)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var res = db.tblT_Information.Where(p => p.ID == id).FirstOrDefault();
@@ -90,6 +91,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addInformation(tblT_Information inf)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var act = db.tblT_Information.ToList();
@@ -137,6 +139,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getLatestInformation()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var res = db.tblT_Information.Where(p => p.isActive == 1).OrderByDescending(p => p.DateCreated).FirstOrDefault();

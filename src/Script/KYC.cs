@@ -10,7 +10,6 @@ namespace Talberex.Int.Dashboard.Script
     public class KYC : IKYC
     {
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        private OutputModel op = new OutputModel();
 
         #region KYC
 
@@ -21,6 +20,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllKYC(string opt)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_User_KYC> list = new List<vw_User_KYC>();
@@ -45,6 +45,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllPendingKYC()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_User_KYC> list = db.vw_User_KYC.Where(p => p.isApproved == 0 && p.isRejected == 0).ToList();
@@ -62,6 +63,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getDetailKYCPending(string uid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 vw_User_KYC data = db.vw_User_KYC.Where(p => p.ID == uid && p.isApproved == 0 && p.isRejected == 0).FirstOrDefault();
@@ -79,6 +81,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getDetailKYC(string uid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 vw_User_KYC data = db.vw_User_KYC.Where(p => p.ID == uid).FirstOrDefault();
@@ -96,6 +99,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllApprovedKYC()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_User_KYC> list = db.vw_User_KYC.Where(p => p.isApproved == 1 && p.isRejected == 0).OrderBy(p => p.DateActivated).ToList();
@@ -113,6 +117,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel approveKYC(tblM_User_KYC kyc)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var data = db.tblM_User_KYC.Where(p => p.ID == kyc.ID).FirstOrDefault();
@@ -141,6 +146,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel rejectKYC(tblM_User_KYC kyc)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var data = db.tblM_User_KYC.Where(p => p.ID == kyc.ID).FirstOrDefault();
@@ -179,6 +185,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllUserBank(string opt)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_User_Bank> list = new List<vw_User_Bank>();
@@ -203,6 +210,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getDetailUserBank(string uid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 vw_User_Bank data = db.vw_User_Bank.Where(p => p.UserBankID == uid).FirstOrDefault();
@@ -220,6 +228,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel approveUserBank(tblM_User_Bank kyc)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var data = db.tblM_User_Bank.Where(p => p.UserBankID == kyc.UserBankID).FirstOrDefault();
@@ -248,6 +257,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel rejectUserBank(tblM_User_Bank kyc)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var data = db.tblM_User_Bank.Where(p => p.UserBankID == kyc.UserBankID).FirstOrDefault();

@@ -10,7 +10,6 @@ namespace Talberex.Int.Dashboard.Script
     public class Marketing : IMarketing
     {
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        private OutputModel op = new OutputModel();
 
         #region PROMO PRODUCT
 
@@ -21,6 +20,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllPromoProduct()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_Promo_Product> list = db.vw_Promo_Product.ToList();
@@ -38,6 +38,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllActivePromoProduct()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_Promo_Product> list = db.vw_Promo_Product.Where(p => p.isActive == 1).ToList();
@@ -55,6 +56,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addPromoProduct(tblT_Promo_Product pro)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 op.Status = "failed";
@@ -96,6 +98,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deletePromoProduct(tblT_Promo_Product pro)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var data = db.tblT_Promo_Product.Where(p => p.ID == pro.ID).FirstOrDefault();
@@ -145,6 +148,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllPromoBanner()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_Promo_Banner> list = db.vw_Promo_Banner.ToList();
@@ -162,6 +166,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllActivePromoBanner()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_Promo_Banner> list = db.vw_Promo_Banner.Where(p => p.isActive == 1).ToList();
@@ -179,6 +184,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addPromoBanner(tblT_Promo_Banner pro)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 op.Status = "failed";
@@ -220,6 +226,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deletePromoBanner(tblT_Promo_Banner pro)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var data = db.tblT_Promo_Banner.Where(p => p.ID == pro.ID).FirstOrDefault();

@@ -19,17 +19,12 @@ namespace Talberex.Int.Dashboard.Script
         /// saved again by later SaveChanges calls on the same instance.
         /// </summary>
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        /// <summary>
-        /// One OutputModel per Master instance, reused by every call; a call that leaves Data
-        /// untouched, like every catch block, returns whatever Data an earlier call on this
-        /// instance left there.
-        /// </summary>
-        private OutputModel op = new OutputModel();
 
         ////////////////////////// tblM_Admin_Role \\\\\\\\\\\\\\\\\\\\\\\\\\\\\ 
         public void adminRolesModel(tblM_Admin_Role c) { }
         public OutputModel getAllAdminRoles()
         {
+            OutputModel op = new OutputModel();
             // Any exception, including a failed database call, is turned into the error status
             // instead of being thrown to the caller.
             try
@@ -47,6 +42,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addAdminRole(tblM_Admin_Role adm)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 bool isAllowed = true;
@@ -91,6 +87,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deleteAdminRole(tblM_Admin_Role adm)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Looks up by RoleID alone, whatever its active flag, so a deleted row is found
@@ -133,6 +130,7 @@ namespace Talberex.Int.Dashboard.Script
         /// </summary>
         public OutputModel getAllActiveCountries()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var countries = db.tblM_Country.Where(p=>p.isActive==1).ToList();
@@ -150,6 +148,7 @@ namespace Talberex.Int.Dashboard.Script
         /// </summary>
         public OutputModel getAllCountries()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var countries = db.tblM_Country.ToList();
@@ -163,6 +162,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel activateCountry(int cid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Activation does not check the current flag, so activating an already active
@@ -190,6 +190,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deactivateCountry(int cid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Deactivation does not check the current flag; an inactive country is set to 0
@@ -223,6 +224,7 @@ namespace Talberex.Int.Dashboard.Script
         public void viewBankModel(vw_Bank c) { }
         public OutputModel getAllActiveBanks()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var getBanks = db.vw_Bank.Where(p=>p.isActive==1).ToList();
@@ -240,6 +242,7 @@ namespace Talberex.Int.Dashboard.Script
         /// </summary>
         public OutputModel getAllRealtimeBanks()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var getBanks = db.vw_Bank.Where(p => p.isActive == 1 && p.isRealtime==1).ToList();
@@ -258,6 +261,7 @@ namespace Talberex.Int.Dashboard.Script
         /// </summary>
         public OutputModel getAllBanksByCountryID(int cid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var getBanks = db.vw_Bank.Where(p => p.isActive==1 && p.CountryID == cid).ToList();
@@ -275,6 +279,7 @@ namespace Talberex.Int.Dashboard.Script
         /// </summary>
         public OutputModel getAllBanksByCountryIDandRealtime(int cid, int isrealtime)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var getBanks = new List<vw_Bank>();
@@ -302,6 +307,7 @@ namespace Talberex.Int.Dashboard.Script
         /// </summary>
         public OutputModel getAllBanks()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var getBanks = db.vw_Bank.ToList();
@@ -316,6 +322,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addBank(tblM_Bank bank)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // The code check covers every bank, active or not, so a deactivated bank still
@@ -341,6 +348,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel activateBank(int bid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Activation does not check the current flag, so activating an already active bank
@@ -368,6 +376,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deactivateBank(int bid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var bank = db.tblM_Bank.Where(p => p.BankID == bid).FirstOrDefault();
@@ -398,6 +407,7 @@ namespace Talberex.Int.Dashboard.Script
         ////////////////////////// tblM_Payment_Type \\\\\\\\\\\\\\\\\\\\\\\\\\\\\ 
         public OutputModel getAllPaymentTypes()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Returns every payment type, including soft-deleted ones.
@@ -413,6 +423,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addPaymentType(tblM_Payment_Type pay)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 bool isAllowed = true;
@@ -450,6 +461,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deletePaymentType(tblM_Payment_Type pay)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // PaymentTypeID is a GUID string, matched exactly.
@@ -481,6 +493,7 @@ namespace Talberex.Int.Dashboard.Script
         ////////////////////////// tblM_Payment_Provider \\\\\\\\\\\\\\\\\\\\\\\\\\\\\ 
         public OutputModel getAllPaymentProviders()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Only active providers are listed.
@@ -496,6 +509,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addPaymentProvider(tblM_Payment_Provider pay)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 bool isAllowed = true;
@@ -529,6 +543,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deletePaymentProvider(tblM_Payment_Provider pay)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // PaymentProviderID is a GUID string, matched exactly; a deleted provider is
@@ -562,6 +577,7 @@ namespace Talberex.Int.Dashboard.Script
         public void paymentMethodViewModel(vw_Payment_Method c) { }
         public OutputModel getAllActivePaymentMethods()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Only active payment methods from the view are returned.
@@ -577,6 +593,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllPaymentMethods()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Returns every payment method in the view, active or not.
@@ -596,6 +613,7 @@ namespace Talberex.Int.Dashboard.Script
         ////////////////////////// tblM_Transaction_Type \\\\\\\\\\\\\\\\\\\\\\\\\\\\\ 
         public OutputModel getAllTransactionType()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Returns every transaction type, including soft-deleted ones.
@@ -611,6 +629,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addTransactionType(tblM_Transaction_Type tra)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 bool isAllowed = true;
@@ -645,6 +664,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deleteTransactionType(tblM_Transaction_Type tra)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Found by ID whatever its active flag, so the deleted state is told apart from an
@@ -676,6 +696,7 @@ namespace Talberex.Int.Dashboard.Script
         ////////////////////////// tblM_User_KYC_Option \\\\\\\\\\\\\\\\\\\\\\\\\\\\\ 
         public OutputModel getAllUserKYCOption()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Only active KYC options are listed.
@@ -691,6 +712,7 @@ namespace Talberex.Int.Dashboard.Script
         
         public OutputModel addUserKYCOption(tblM_User_KYC_Option kyc)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 bool isAllowed = true;
@@ -725,6 +747,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deleteUserKYCOption(tblM_User_KYC_Option kyc)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // KYCID is matched exactly; a deleted option is found and reported as already
@@ -756,6 +779,7 @@ namespace Talberex.Int.Dashboard.Script
         ////////////////////////// tblM_Promo_Product_Type \\\\\\\\\\\\\\\\\\\\\\\\\\\\\ 
         public OutputModel getAllPromoProductType()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Only active promo product types are listed.
@@ -771,6 +795,7 @@ namespace Talberex.Int.Dashboard.Script
         
         public OutputModel addPromoProductType(tblM_Promo_Product_Type pro)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 bool isAllowed = true;
@@ -805,6 +830,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deletePromoProductType(tblM_Promo_Product_Type pro)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Found by ID whatever its active flag, so a second delete reports already
@@ -836,6 +862,7 @@ namespace Talberex.Int.Dashboard.Script
         ////////////////////////// tblM_Product \\\\\\\\\\\\\\\\\\\\\\\\\\\\\ 
         public OutputModel getAllProducts()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Only active products are listed.
@@ -851,6 +878,7 @@ namespace Talberex.Int.Dashboard.Script
         
         public OutputModel addProduct(tblM_Product pro)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 bool isAllowed = true;
@@ -884,6 +912,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deleteProduct(tblM_Product pro)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // ProductID is a GUID string, matched exactly.
@@ -914,6 +943,7 @@ namespace Talberex.Int.Dashboard.Script
         ////////////////////////// tblM_Product_Transfer_Category \\\\\\\\\\\\\\\\\\\\\\\\\\\\\ 
         public OutputModel getAllTransferCategories()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Sorted oldest first by DateCreated, so the list keeps the order in which
@@ -930,6 +960,7 @@ namespace Talberex.Int.Dashboard.Script
         
         public OutputModel addTransferCategory(tblM_Product_Transfer_Category cat)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 bool isAllowed = true;
@@ -964,6 +995,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deleteTransferCategory(tblM_Product_Transfer_Category cat)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Found by ID whatever its active flag, so a second delete reports already
@@ -995,6 +1027,7 @@ namespace Talberex.Int.Dashboard.Script
         ////////////////////////// tblM_User_Balance_Limit \\\\\\\\\\\\\\\\\\\\\\\\\\\\\ 
         public OutputModel getAllBalanceLimit()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Sorted oldest first by DateCreated so the limits come back in the order they
@@ -1011,6 +1044,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel editBalanceLimit(tblM_User_Balance_Limit bal)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Only active limits can be edited; an inactive ID gives the same "id is not

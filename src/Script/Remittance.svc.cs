@@ -8,18 +8,18 @@ namespace Talberex.Int.Dashboard.Script
 {
     /// <summary>
     /// Remittance agents, companies and branches (get-all/add/delete like Master), the remittance
-    /// list, and its rate and fee with their history. Rate history and the fee operations are
-    /// GoldExchange's, which already serves them over the remittance tables.
+    /// list, and its rate and fee with their history. The fee operations are GoldExchange's, which
+    /// already serves them over the remittance tables.
     /// </summary>
     public class Remittance : IRemittance
     {
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        private OutputModel op = new OutputModel();
         private GoldExchange gold = new GoldExchange();
 
         ////////////////////////// tblM_Remittance_Agent \\\\\\\\\\\\\\\\\\\\\\\\\\\\\
         public OutputModel getAllAgents(string cid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var agents = db.tblM_Remittance_Agent.Where(p => p.isActive == 1 && p.CountryID == cid).ToList();
@@ -33,6 +33,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAgentDetail(string cid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var agent = db.tblM_Remittance_Agent.Where(p => p.AgentID == cid).FirstOrDefault();
@@ -45,6 +46,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addAgent(tblM_Remittance_Agent agt)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Only active agents count as duplicates, names compared trimmed and upper-cased.
@@ -69,6 +71,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deleteAgent(tblM_Remittance_Agent agt)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var agent = db.tblM_Remittance_Agent.Where(p => p.AgentID == agt.AgentID).FirstOrDefault();
@@ -97,6 +100,7 @@ namespace Talberex.Int.Dashboard.Script
         ////////////////////////// tblM_Remittance_Company \\\\\\\\\\\\\\\\\\\\\\\\\\\\\
         public OutputModel CompanySetAvailableOrNot(string id)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var company = db.tblM_Remittance_Company.Where(p => p.CompanyID == id).FirstOrDefault();
@@ -118,6 +122,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllCompanies(string cid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var companies = db.tblM_Remittance_Company.Where(p => p.isActive == 1 && p.CountryID == cid).ToList();
@@ -131,6 +136,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getCompanyDetail(string cid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var company = db.tblM_Remittance_Company.Where(p => p.CompanyID == cid).FirstOrDefault();
@@ -143,6 +149,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addCompany(tblM_Remittance_Company com)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 bool isAllowed = !db.tblM_Remittance_Company.Where(p => p.isActive == 1).ToList().Any(p => p.Name.Trim().ToUpper() == com.Name.Trim().ToUpper());
@@ -166,6 +173,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deleteCompany(tblM_Remittance_Company com)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var company = db.tblM_Remittance_Company.Where(p => p.CompanyID == com.CompanyID).FirstOrDefault();
@@ -194,6 +202,7 @@ namespace Talberex.Int.Dashboard.Script
         ////////////////////////// tblM_Remittance_Company_Branch \\\\\\\\\\\\\\\\\\\\\\\\\\\\\
         public OutputModel getAllCompanyBranches(string id)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var branches = db.tblM_Remittance_Company_Branch.Where(p => p.isActive == 1 && p.CompanyID == id).ToList();
@@ -207,6 +216,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getCompanybranchDetail(string cid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var branch = db.tblM_Remittance_Company_Branch.Where(p => p.BranchID == cid).FirstOrDefault();
@@ -219,6 +229,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel addCompanyBranch(tblM_Remittance_Company_Branch cbr)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 bool isAllowed = !db.tblM_Remittance_Company_Branch.Where(p => p.isActive == 1).ToList().Any(p => p.Name.Trim().ToUpper() == cbr.Name.Trim().ToUpper());
@@ -242,6 +253,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel deleteCompanyBranch(tblM_Remittance_Company_Branch cbr)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var branch = db.tblM_Remittance_Company_Branch.Where(p => p.BranchID == cbr.BranchID).FirstOrDefault();
@@ -272,6 +284,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getRemittanceList()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<tblM_Remittance> responses = db.tblM_Remittance.Where(p => p.isActive == 1).OrderBy(p => p.DateCreated).ToList();
@@ -293,6 +306,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getRate(string rid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 vw_Remittance_Rate response = db.vw_Remittance_Rate.Where(p => p.RemittanceID == rid && p.isActive == 1).FirstOrDefault();
@@ -314,6 +328,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel updateRate(vw_Remittance_Rate rt)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 tblM_Remittance_Rate response = db.tblM_Remittance_Rate.Where(p => p.RateID == rt.RateID && p.isActive == 1).FirstOrDefault();
@@ -354,7 +369,15 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getRateHistory(string id)
         {
-            return gold.getRateHistory(id);
+            OutputModel op = new OutputModel();
+            try
+            {
+                var his = db.vwh_Remittance_Rate_Update.Where(p => p.RateID == id).OrderByDescending(p => p.ID).ToList();
+                if (his.Count > 0) { op.Message = "Success retrieve rate history"; op.Data = JsonConvert.SerializeObject(his); op.Status = "success"; }
+                else { op.Message = "No rate history available"; op.Status = "success"; }
+            }
+            catch (Exception ex) { op.Message = ex.Message; op.Status = "error"; }
+            return op;
         }
 
         public OutputModel getFee(string rid)

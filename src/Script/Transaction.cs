@@ -39,10 +39,10 @@ namespace Talberex.Int.Dashboard.Script
         }
 
         TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        OutputModel op = new OutputModel();
 
         public void getTransactionCek(string user, string product, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -79,6 +79,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getTransaction(string user, string product, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -121,6 +122,7 @@ namespace Talberex.Int.Dashboard.Script
         }
         public OutputModel getTransactionFilter(FilterTransactionModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -169,6 +171,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getTransactionHistory(string user, string product)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -206,10 +209,11 @@ namespace Talberex.Int.Dashboard.Script
         }
         public OutputModel getTransactionHistoryFilter(FilterTransactionModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
-                List<vw_Transaction> l = db.vw_Transaction.Where(p => p.isActive == 1).OrderByDescending(p => p.DateCreated).ToList();
+                List<vw_Transaction> l = db.vw_Transaction.Where(p => (p.Status == "completed" || p.Status == "failed") && p.isActive == 1).OrderByDescending(p => p.DateCreated).ToList();
 
                 if (fil.ProductID != "all")
                 {
@@ -249,6 +253,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getTransactionByStatus(string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_Transaction> l = new List<vw_Transaction>();
@@ -286,6 +291,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getTransactionByProductAndStatus(string product, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_Transaction> l = new List<vw_Transaction>();
@@ -322,6 +328,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getTransactionByUserAndProductAndStatus(string user, string product, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_Transaction> l = new List<vw_Transaction>();
@@ -367,6 +374,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel cancelPendingTransfer(string trfid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 tblT_Transaction_Transfer data = db.tblT_Transaction_Transfer.Where(p => p.TransferID == trfid && p.Status == "created").FirstOrDefault();
@@ -379,8 +387,9 @@ namespace Talberex.Int.Dashboard.Script
                     tblT_Transaction dataTra = db.tblT_Transaction.Where(p => p.TransactionID == data.TransactionID).FirstOrDefault();
                     dataTra.Status = data.Status;
                     dataTra.StatusMessage = data.StatusMessage;
-                    db.SaveChanges();
-                    refundBalance(data.UserID, data.TransactionID);
+                    // refundBalance saves the status together with the refunded balance.
+                    op = refundBalance(data.UserID, data.TransactionID);
+                    if (op.Status == "error") return op;
                     op.Message = "Success cancel this transfer id = " + trfid;
                     op.Status = "success";
                 }
@@ -402,6 +411,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel cancelPendingWithdraw(string wtdid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 tblT_Transaction_Withdraw data = db.tblT_Transaction_Withdraw.Where(p => p.WithdrawID == wtdid && p.Status == "created").FirstOrDefault();
@@ -414,8 +424,8 @@ namespace Talberex.Int.Dashboard.Script
                     tblT_Transaction dataTra = db.tblT_Transaction.Where(p => p.TransactionID == data.TransactionID).FirstOrDefault();
                     dataTra.Status = data.Status;
                     dataTra.StatusMessage = data.StatusMessage;
-                    db.SaveChanges();
-                    refundBalance(data.UserID, data.TransactionID);
+                    op = refundBalance(data.UserID, data.TransactionID);
+                    if (op.Status == "error") return op;
                     op.Message = "Success cancel this withdraw id = " + wtdid;
                     op.Status = "success";
                 }
@@ -437,6 +447,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getTransferTransaction(string user, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_Transaction_Transfer> l = db.vw_Transaction_Transfer.Where(p => p.isActive == 1).OrderByDescending(p => p.DateCreated).ToList();
@@ -473,6 +484,7 @@ namespace Talberex.Int.Dashboard.Script
         }
         public OutputModel getTransferTransactionFilter(FilterTransactionModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -515,6 +527,7 @@ namespace Talberex.Int.Dashboard.Script
         }
         public OutputModel getTransferTransactionPendingFilter(FilterTransactionModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -552,6 +565,7 @@ namespace Talberex.Int.Dashboard.Script
         }
         public OutputModel getTransferAccountTransactionFilter(FilterTransactionModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -595,6 +609,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getWithdrawTransaction(string user, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_Transaction_Withdraw> l = db.vw_Transaction_Withdraw.OrderByDescending(p => p.DateCreated).ToList();
@@ -631,6 +646,7 @@ namespace Talberex.Int.Dashboard.Script
         }
         public OutputModel getWithdrawTransactionFilter(FilterTransactionModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -674,6 +690,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getTopupTransaction(string user, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -712,6 +729,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getTopupCDMTransaction(string user, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -750,6 +768,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getTopupBankTransferTransaction(string user, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -787,6 +806,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getTopupTransactionFilter(FilterTransactionModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -830,6 +850,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getElectricityTransaction(string user, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -867,6 +888,7 @@ namespace Talberex.Int.Dashboard.Script
         }
         public OutputModel getElectricityTransactionFilter(FilterTransactionModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -910,6 +932,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getWaterTransaction(string user, string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_Transaction_Water> l = db.vw_Transaction_Water.OrderByDescending(p => p.DateCreated).ToList();
@@ -946,6 +969,7 @@ namespace Talberex.Int.Dashboard.Script
         }
         public OutputModel getWaterTransactionFilter(FilterTransactionModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -989,6 +1013,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel refundBalance(string userid, string traid)
         {
+            OutputModel op = new OutputModel();
 
             try
             {
@@ -1036,7 +1061,7 @@ namespace Talberex.Int.Dashboard.Script
             h.Balance = bal;
             h.BalanceHold = balhol;
             h.BalancePrevious = balpre;
-            h.CreatedDate = tra.DateCreated;
+            h.CreatedDate = DateTime.Now;
 
 
 
@@ -1046,6 +1071,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel holdTransfer(tblT_Transaction tra)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 string traid = tra.TransactionID;
@@ -1103,6 +1129,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel cancelPendingTransferNew(tblT_Transaction_Transfer trf)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 tblT_Transaction_Transfer data = db.tblT_Transaction_Transfer.Where(p => p.TransferID == trf.TransactionID).FirstOrDefault();
@@ -1118,15 +1145,15 @@ namespace Talberex.Int.Dashboard.Script
                         tblT_Transaction dataTra = db.tblT_Transaction.Where(p => p.TransactionID == data.TransactionID).FirstOrDefault();
                         dataTra.Status = data.Status;
                         dataTra.StatusMessage = data.StatusMessage;
-                        db.SaveChanges();
-                        refundBalance(data.UserID, data.TransactionID);
+                        op = refundBalance(data.UserID, data.TransactionID);
+                        if (op.Status == "error") return op;
                         op.Message = "Success cancel this transfer id = " + trf.TransactionID;
                         op.Status = "success";
                     }
                     else
                     {
                         op.Message = "Failed cancel this transfer id = " + trf.TransactionID + ", Last status is " + data.Status;
-                        op.Status = "success";
+                        op.Status = "failed";
                     }
 
 
@@ -1148,6 +1175,7 @@ namespace Talberex.Int.Dashboard.Script
         }
         public OutputModel approvePendingTransferNew(tblT_Transaction_Transfer trf)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 tblT_Transaction_Transfer data = db.tblT_Transaction_Transfer.Where(p => p.TransferID == trf.TransactionID).FirstOrDefault();
@@ -1170,7 +1198,7 @@ namespace Talberex.Int.Dashboard.Script
                     else
                     {
                         op.Message = "Failed approve this transfer id = " + trf.TransactionID + ", Last status is " + data.Status;
-                        op.Status = "success";
+                        op.Status = "failed";
                     }
 
 

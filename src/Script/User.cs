@@ -8,19 +8,18 @@ using System.Linq;
 namespace Talberex.Int.Dashboard.Script
 {
     /// <summary>
-    /// Each public method writes into the shared op field and returns it, so an instance should
-    /// serve one call at a time; a later call overwrites an earlier result.
+    /// Each public method fills its own OutputModel and returns it.
     /// </summary>
     public class User : IUser
     {
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        private OutputModel op = new OutputModel();
         private PushNotification pn = new PushNotification();
 
         public void viewUserModel(vw_User c) { }
 
         public OutputModel getActiveUser()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var u = db.vw_User.Where(p => p.isActive == 1 && p.isVerified == 1).OrderBy(p => p.DateActivated).ToList();
@@ -36,10 +35,12 @@ namespace Talberex.Int.Dashboard.Script
 
                         // Stored amounts pass through Secure.DBtoAPP before serialization, so the
                         // JSON carries app-side values rather than raw column values. A user with
-                        // no balance row leaves Balance null here and the whole call falls to the
-                        // catch.
-                        u[i].Balance.Balance = Sec.Secure.DBtoAPP(u[i].Balance.Balance);
-                        u[i].Balance.BalanceHold = Sec.Secure.DBtoAPP(u[i].Balance.BalanceHold);
+                        // no balance row is listed with Balance null.
+                        if (u[i].Balance != null)
+                        {
+                            u[i].Balance.Balance = Sec.Secure.DBtoAPP(u[i].Balance.Balance);
+                            u[i].Balance.BalanceHold = Sec.Secure.DBtoAPP(u[i].Balance.BalanceHold);
+                        }
 
                         // Only an approved, not rejected KYC row is attached; otherwise KYC stays
                         // null and the user is still returned.
@@ -59,6 +60,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getAllUser(string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 List<vw_User> u = new List<vw_User>();
@@ -102,6 +104,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel getSettlementFilter(FilterTransactionModel fil)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // The whole settlement history is loaded and then filtered in memory, so both
@@ -135,6 +138,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel notifyUser(PushNotificationModel pnm)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 pn.NotifyUser(pnm);
@@ -149,6 +153,7 @@ namespace Talberex.Int.Dashboard.Script
 
         public OutputModel notifyAllUsers(PushNotificationModel pnm)
         {
+            OutputModel op = new OutputModel();
 
             try
             {

@@ -11,16 +11,15 @@ namespace Talberex.Int.Dashboard.Script.Product
     public class Electricity : IElectricity
     {
         /// <summary>
-        /// Each instance holds its own context and a shared op, so results from successive calls on
-        /// one instance overwrite each other.
+        /// Each instance holds its own context.
         /// </summary>
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        private OutputModel op = new OutputModel();
 
         public void viewProductElectricity(vw_Product_Electricity r) { }
 
         public OutputModel getAllElectricityList()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // An empty table still returns "success" with an empty JSON list, unlike the user
@@ -37,6 +36,7 @@ namespace Talberex.Int.Dashboard.Script.Product
 
         public OutputModel getElectricityById(string id)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -59,6 +59,7 @@ namespace Talberex.Int.Dashboard.Script.Product
 
         public OutputModel updateAdminFeeById(tblM_Product_Electricity ele)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -86,6 +87,7 @@ namespace Talberex.Int.Dashboard.Script.Product
 
         public OutputModel updateDataById(tblM_Product_Electricity ele)
         {
+            OutputModel op = new OutputModel();
             try
             {
 

@@ -11,15 +11,15 @@ namespace Talberex.Int.Dashboard.Script.Product
     public class Pulsa : IPulsa
     {
         /// <summary>
-        /// Same pattern as Electricity: one context and one shared result object per instance.
+        /// Same pattern as Electricity: one context per instance.
         /// </summary>
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        private OutputModel op = new OutputModel();
 
         public void viewProductPulsa(vw_Product_Pulsa r) { }
 
         public OutputModel getAllPulsaList()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // An empty product table still reports "success", with the JSON array "[]".
@@ -35,6 +35,7 @@ namespace Talberex.Int.Dashboard.Script.Product
 
         public OutputModel getPulsaById(string id)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -56,6 +57,7 @@ namespace Talberex.Int.Dashboard.Script.Product
 
         public OutputModel updateAdminFeeById(tblM_Product_Pulsa ele)
         {
+            OutputModel op = new OutputModel();
             try
             {
 
@@ -80,6 +82,7 @@ namespace Talberex.Int.Dashboard.Script.Product
 
         public OutputModel updateDataById(tblM_Product_Pulsa ele)
         {
+            OutputModel op = new OutputModel();
             try
             {
 

@@ -12,17 +12,12 @@ namespace Talberex.Int.Dashboard.Script.Product
 {
     /// <summary>
     /// Staff-side top-up handling: lists top-up requests, approves or rejects them, and credits the
-    /// customer's encrypted balance. Every public method reports through the shared OutputModel
+    /// customer's encrypted balance. Every public method reports through its own OutputModel
     /// instead of throwing.
     /// </summary>
     public class Topup : ITopup
     {
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        /// <summary>
-        /// One OutputModel per instance is reused and returned by every call, so fields set by an
-        /// earlier call (such as Data) stay on it when a later call does not overwrite them.
-        /// </summary>
-        private OutputModel op = new OutputModel();
         private BalanceClient ba = new BalanceClient();
 
         public void viewTransactionTopup(vw_Transaction_Topup r)
@@ -31,6 +26,7 @@ namespace Talberex.Int.Dashboard.Script.Product
 
         public OutputModel getAllTopupListByStatus(string status)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Oldest requests come first, so the queue is worked in creation order.
@@ -54,6 +50,7 @@ namespace Talberex.Int.Dashboard.Script.Product
         /// </summary>
         public OutputModel getTopupTransactionByTopupId(string tid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 //get the data
@@ -79,6 +76,7 @@ namespace Talberex.Int.Dashboard.Script.Product
         /// </summary>
         public OutputModel approveTopupByTransactionId(string topupid, string adminid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 //check the top
@@ -127,6 +125,7 @@ namespace Talberex.Int.Dashboard.Script.Product
         /// </summary>
         public OutputModel approveTopupBankByTransactionId(string topupid, string adminid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 //check the top
@@ -174,6 +173,7 @@ namespace Talberex.Int.Dashboard.Script.Product
         /// </summary>
         public OutputModel rejectTopupBankByTransactionId(string topupid, string adminid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 //check the top
@@ -223,6 +223,7 @@ namespace Talberex.Int.Dashboard.Script.Product
         /// </summary>
         public OutputModel rejectTopupBankByTransactionIdWithReason(tblT_Transaction_Topup top)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 //check the top
@@ -284,9 +285,8 @@ namespace Talberex.Int.Dashboard.Script.Product
             checkTop.Status = check.Status;
             checkTop.Reference = adminid;
             checkTop.StatusMessage = check.StatusMessage;
-            // The status change is saved before the balance work, so a failure after this point
-            // leaves the top-up completed but not credited.
-            db.SaveChanges();
+            // The status change is saved with the balance at the end, so a failure before that
+            // leaves the top-up to approve again.
 
             //do balance            
             var checkBalance = db.tblM_User_Balance.Where(p => p.UserID == check.UserID).FirstOrDefault();
@@ -401,7 +401,6 @@ namespace Talberex.Int.Dashboard.Script.Product
             checkTop.Status = check.Status;
             checkTop.Reference = adminid;
             checkTop.StatusMessage = check.StatusMessage;
-            db.SaveChanges();
 
             //do balance            
             var checkBalance = db.tblM_User_Balance.Where(p => p.UserID == check.UserID).FirstOrDefault();
@@ -495,6 +494,7 @@ namespace Talberex.Int.Dashboard.Script.Product
 
         public OutputModel getTopupTransactionByAdminId(string aid)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 // Only completed top-ups where this admin is recorded in Reference are listed,

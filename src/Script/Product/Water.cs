@@ -14,11 +14,7 @@ namespace Talberex.Int.Dashboard.Script.Product
     /// </summary>
     public class Water : IWater
     {
-        /// <summary>
-        /// Like Topup, it reuses one OutputModel for every call on the instance.
-        /// </summary>
         private TalberexEntities db = new TalberexEntities(KeyModel.DB_CONNECTION_STRING);
-        private OutputModel op = new OutputModel();
 
         public void viewProductWater(vw_Product_Water r)
         {
@@ -26,6 +22,7 @@ namespace Talberex.Int.Dashboard.Script.Product
 
         public OutputModel getAllWaterList()
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var res = db.vw_Product_Water.OrderBy(p => p.DateCreated).ToList();
@@ -45,6 +42,7 @@ namespace Talberex.Int.Dashboard.Script.Product
 
         public OutputModel getWaterById(string id)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var wl = db.vw_Product_Water.Where(p => p.WaterID == id).FirstOrDefault();
@@ -75,6 +73,7 @@ namespace Talberex.Int.Dashboard.Script.Product
         /// </summary>
         public OutputModel updateAdminFeeById(tblM_Product_Water wat)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var check = db.tblM_Product_Water.Where(p => p.WaterID == wat.WaterID).FirstOrDefault();
@@ -112,6 +111,7 @@ namespace Talberex.Int.Dashboard.Script.Product
         /// </summary>
         public OutputModel updateDataById(tblM_Product_Water wat)
         {
+            OutputModel op = new OutputModel();
             try
             {
                 var check = db.tblM_Product_Water.Where(p => p.WaterID == wat.WaterID).FirstOrDefault();
