@@ -75,6 +75,9 @@ namespace Talberex.Int.Dashboard.Tests
             AssertBalance(kyc, 100000000, 200000);
             Assert.Equal("failed", topup.approveTopupBankByTransactionId(bankid, "admin-1").Status);
             Assert.Contains(Settlements(kyc), r => r.Type == "Hold Balance" && r.Amount == 200000 && r.Balance == 100000000);
+            string kycPlain = Db.User(99900000, 0, kyc: true);
+            Assert.Equal("success", topup.approveTopupByTransactionId(Db.Topup(kycPlain, "created", 300000), "admin-1").Status);
+            Assert.Contains(Settlements(kycPlain), r => r.Type == "Hold Balance" && r.Amount == 200000 && r.Balance == 100000000);
         }
 
         [Fact]
