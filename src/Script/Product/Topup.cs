@@ -307,19 +307,19 @@ namespace Talberex.Int.Dashboard.Script.Product
             double balance = Convert.ToDouble(Secure.DecryptDB(checkBalance.Balance));
             double balanceHold = Convert.ToDouble(Secure.DecryptDB(checkBalance.BalanceHold));
 
-            double totalamount1 = Convert.ToDouble(check.Amount); //amount
+            double amount = Convert.ToDouble(check.Amount);
 
             // The existing hold is included, so the cap is applied to balance plus hold plus
             // amount, and the hold is worked out again from scratch.
-            double total = balanceHold + balance + totalamount1; //total plus
+            double total = balanceHold + balance + amount; //total plus
 
             // This figure leaves out the hold and is what goes into the settlement record.
-            double calctopup = balance + totalamount1;
+            double calctopup = balance + amount;
 
             //store to settlement
             ba.addSettlement("", checkTop.TransactionID, balance, calctopup, balanceHold);
 
-            int minimumtopup = 1000000;
+            int maxtopupnonkyc = 1000000;
             int maxtopup = 100000000;
 
             // Example: an unverified user with balance 900,000, hold 0 and a top-up of 300,000
@@ -329,17 +329,17 @@ namespace Talberex.Int.Dashboard.Script.Product
                 #region non kyc
 
                 //check total balance
-                if (total > minimumtopup)
+                if (total > maxtopupnonkyc)
                 {
                     //balanceHold
-                    double a1 = total - minimumtopup;
+                    double newBalanceHold = total - maxtopupnonkyc;
 
                     //balance
-                    checkBalance.Balance = Secure.EncryptDB(Convert.ToString(minimumtopup));
-                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString(a1));
+                    checkBalance.Balance = Secure.EncryptDB(Convert.ToString(maxtopupnonkyc));
+                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString(newBalanceHold));
 
                     //store and log adjust the balance wallet
-                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", a1, calctopup, minimumtopup, a1, DateTime.Now);
+                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", newBalanceHold, calctopup, maxtopupnonkyc, newBalanceHold, DateTime.Now);
                 }
                 else
                 {
@@ -347,7 +347,7 @@ namespace Talberex.Int.Dashboard.Script.Product
                     checkBalance.Balance = Secure.EncryptDB(Convert.ToString(total));
                     // When the total fits under the cap, every earlier hold is released into the
                     // balance.
-                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString("0"));
+                    checkBalance.BalanceHold = Secure.EncryptDB("0");
                 }
 
                 #endregion non kyc
@@ -361,20 +361,20 @@ namespace Talberex.Int.Dashboard.Script.Product
                 if (total > maxtopup)
                 {
                     //balanceHold
-                    double a1 = total - maxtopup;
+                    double newBalanceHold = total - maxtopup;
 
                     //balance
                     checkBalance.Balance = Secure.EncryptDB(Convert.ToString(maxtopup));
-                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString(a1));
+                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString(newBalanceHold));
 
                     //store and log adjust the balance wallet
-                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", a1, calctopup, maxtopup, a1, DateTime.Now);
+                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", newBalanceHold, calctopup, maxtopup, newBalanceHold, DateTime.Now);
                 }
                 else
                 {
                     //balance
                     checkBalance.Balance = Secure.EncryptDB(Convert.ToString(total));
-                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString("0"));
+                    checkBalance.BalanceHold = Secure.EncryptDB("0");
                 }
 
                 #endregion kyc
@@ -420,16 +420,16 @@ namespace Talberex.Int.Dashboard.Script.Product
             double balanceHold = Convert.ToDouble(Secure.DecryptDB(checkBalance.BalanceHold));
 
             // The amount credited is the destination total of the bank-transfer top-up.
-            double totalamount1 = Convert.ToDouble(checkTop.TotalDestination); //amount
+            double amount = Convert.ToDouble(checkTop.TotalDestination);
 
-            double total = balanceHold + balance + totalamount1; //total plus
+            double total = balanceHold + balance + amount; //total plus
 
-            double calctopup = balance + totalamount1;
+            double calctopup = balance + amount;
 
             //store to settlement
             ba.addSettlement("", checkTop.TransactionID, balance, calctopup, balanceHold);
 
-            int minimumtopup = 1000000;
+            int maxtopupnonkyc = 1000000;
             int maxtopup = 100000000;
 
             if (!isuserkyc)
@@ -437,23 +437,23 @@ namespace Talberex.Int.Dashboard.Script.Product
                 #region non kyc
 
                 //check total balance
-                if (total > minimumtopup)
+                if (total > maxtopupnonkyc)
                 {
                     //balanceHold
-                    double a1 = total - minimumtopup;
+                    double newBalanceHold = total - maxtopupnonkyc;
 
                     //balance
-                    checkBalance.Balance = Secure.EncryptDB(Convert.ToString(minimumtopup));
-                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString(a1));
+                    checkBalance.Balance = Secure.EncryptDB(Convert.ToString(maxtopupnonkyc));
+                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString(newBalanceHold));
 
                     //store and log adjust the balance wallet
-                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", a1, calctopup, minimumtopup, a1, DateTime.Now);
+                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", newBalanceHold, calctopup, maxtopupnonkyc, newBalanceHold, DateTime.Now);
                 }
                 else
                 {
                     //balance
                     checkBalance.Balance = Secure.EncryptDB(Convert.ToString(total));
-                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString("0"));
+                    checkBalance.BalanceHold = Secure.EncryptDB("0");
                 }
 
                 #endregion non kyc
@@ -467,20 +467,20 @@ namespace Talberex.Int.Dashboard.Script.Product
                 if (total > maxtopup)
                 {
                     //balanceHold
-                    double a1 = total - maxtopup;
+                    double newBalanceHold = total - maxtopup;
 
                     //balance
                     checkBalance.Balance = Secure.EncryptDB(Convert.ToString(maxtopup));
-                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString(a1));
+                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString(newBalanceHold));
 
                     //store and log adjust the balance wallet
-                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", a1, calctopup, maxtopup, a1, DateTime.Now);
+                    ba.adjustBalanceSettlement(checkTop.UserID, "Hold Balance", newBalanceHold, calctopup, maxtopup, newBalanceHold, DateTime.Now);
                 }
                 else
                 {
                     //balance
                     checkBalance.Balance = Secure.EncryptDB(Convert.ToString(total));
-                    checkBalance.BalanceHold = Secure.EncryptDB(Convert.ToString("0"));
+                    checkBalance.BalanceHold = Secure.EncryptDB("0");
                 }
 
                 #endregion kyc
