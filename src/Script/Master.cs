@@ -669,18 +669,18 @@ namespace Talberex.Int.Dashboard.Script
             {
                 // Found by ID whatever its active flag, so the deleted state is told apart from an
                 // unknown ID.
-                var listTra = db.tblM_Transaction_Type.Where(p => p.ID == tra.ID).FirstOrDefault();
-                if (listTra != null)
+                var traEntity = db.tblM_Transaction_Type.Where(p => p.ID == tra.ID).FirstOrDefault();
+                if (traEntity != null)
                 {
-                    if (listTra.isActive == 1)
+                    if (traEntity.isActive == 1)
                     {
-                        listTra.isActive = 0;
-                        listTra.DateDeleted = DateTime.Now;
-                        listTra.DeletedBy = tra.DeletedBy;
+                        traEntity.isActive = 0;
+                        traEntity.DateDeleted = DateTime.Now;
+                        traEntity.DeletedBy = tra.DeletedBy;
                         db.SaveChanges();
 
                         op.Message = "Success delete transaction type : " + tra.Type;
-                        op.Data = JsonConvert.SerializeObject(listTra);
+                        op.Data = JsonConvert.SerializeObject(traEntity);
                         op.Status = "success";
                     }
                     else { op.Message = "transaction type is already deleted"; op.Status = "failed"; }
@@ -752,18 +752,18 @@ namespace Talberex.Int.Dashboard.Script
             {
                 // KYCID is matched exactly; a deleted option is found and reported as already
                 // deleted.
-                var listKyc = db.tblM_User_KYC_Option.Where(p => p.KYCID == kyc.KYCID).FirstOrDefault();
-                if (listKyc != null)
+                var kycEntity = db.tblM_User_KYC_Option.Where(p => p.KYCID == kyc.KYCID).FirstOrDefault();
+                if (kycEntity != null)
                 {
-                    if (listKyc.isActive == 1)
+                    if (kycEntity.isActive == 1)
                     {
-                        listKyc.isActive = 0;
-                        listKyc.DateDeleted = DateTime.Now;
-                        listKyc.DeletedBy = kyc.DeletedBy;
+                        kycEntity.isActive = 0;
+                        kycEntity.DateDeleted = DateTime.Now;
+                        kycEntity.DeletedBy = kyc.DeletedBy;
                         db.SaveChanges();
 
                         op.Message = "Success delete user KYC option : " + kyc.Value;
-                        op.Data = JsonConvert.SerializeObject(listKyc);
+                        op.Data = JsonConvert.SerializeObject(kycEntity);
                         op.Status = "success";
                     }
                     else { op.Message = "User KYC option is already deleted"; op.Status = "failed"; }
@@ -835,18 +835,18 @@ namespace Talberex.Int.Dashboard.Script
             {
                 // Found by ID whatever its active flag, so a second delete reports already
                 // deleted.
-                var listPro = db.tblM_Promo_Product_Type.Where(p => p.ID == pro.ID).FirstOrDefault();
-                if (listPro != null)
+                var proEntity = db.tblM_Promo_Product_Type.Where(p => p.ID == pro.ID).FirstOrDefault();
+                if (proEntity != null)
                 {
-                    if (listPro.isActive == 1)
+                    if (proEntity.isActive == 1)
                     {
-                        listPro.isActive = 0;
-                        listPro.DateDeleted = DateTime.Now;
-                        listPro.DeletedBy = pro.DeletedBy;
+                        proEntity.isActive = 0;
+                        proEntity.DateDeleted = DateTime.Now;
+                        proEntity.DeletedBy = pro.DeletedBy;
                         db.SaveChanges();
 
                         op.Message = "Success delete promo product type : " + pro.Name;
-                        op.Data = JsonConvert.SerializeObject(listPro);
+                        op.Data = JsonConvert.SerializeObject(proEntity);
                         op.Status = "success";
                     }
                     else { op.Message = "promo product type is already deleted"; op.Status = "failed"; }
@@ -916,18 +916,18 @@ namespace Talberex.Int.Dashboard.Script
             try
             {
                 // ProductID is a GUID string, matched exactly.
-                var listPro = db.tblM_Product.Where(p => p.ProductID == pro.ProductID).FirstOrDefault();
-                if (listPro != null)
+                var proEntity = db.tblM_Product.Where(p => p.ProductID == pro.ProductID).FirstOrDefault();
+                if (proEntity != null)
                 {
-                    if (listPro.isActive == 1)
+                    if (proEntity.isActive == 1)
                     {
-                        listPro.isActive = 0;
-                        listPro.DateDeleted = DateTime.Now;
-                        listPro.DeletedBy = pro.DeletedBy;
+                        proEntity.isActive = 0;
+                        proEntity.DateDeleted = DateTime.Now;
+                        proEntity.DeletedBy = pro.DeletedBy;
                         db.SaveChanges();
 
                         op.Message = "Success delete product : " + pro.Product;
-                        op.Data = JsonConvert.SerializeObject(listPro);
+                        op.Data = JsonConvert.SerializeObject(proEntity);
                         op.Status = "success";
                     }
                     else { op.Message = "product is already deleted"; op.Status = "failed"; }
@@ -1000,18 +1000,18 @@ namespace Talberex.Int.Dashboard.Script
             {
                 // Found by ID whatever its active flag, so a second delete reports already
                 // deleted.
-                var listCat = db.tblM_Product_Transfer_Category.Where(p => p.ID == cat.ID).FirstOrDefault();
-                if (listCat != null)
+                var catEntity = db.tblM_Product_Transfer_Category.Where(p => p.ID == cat.ID).FirstOrDefault();
+                if (catEntity != null)
                 {
-                    if (listCat.isActive == 1)
+                    if (catEntity.isActive == 1)
                     {
                         // Only the active flag is cleared here; DateDeleted and DeletedBy are not
                         // written for transfer categories.
-                        listCat.isActive = 0;
+                        catEntity.isActive = 0;
                         db.SaveChanges();
 
                         op.Message = "Success delete transfer category : " + cat.Category;
-                        op.Data = JsonConvert.SerializeObject(listCat);
+                        op.Data = JsonConvert.SerializeObject(catEntity);
                         op.Status = "success";
                     }
                     else { op.Message = "transfer category is already deleted"; op.Status = "failed"; }
@@ -1049,20 +1049,20 @@ namespace Talberex.Int.Dashboard.Script
             {
                 // Only active limits can be edited; an inactive ID gives the same "id is not
                 // found" as an unknown one.
-                var listBal = db.tblM_User_Balance_Limit.Where(p => p.isActive == 1 && p.ID==bal.ID).FirstOrDefault();
-                if (listBal != null)
+                var balEntity = db.tblM_User_Balance_Limit.Where(p => p.isActive == 1 && p.ID==bal.ID).FirstOrDefault();
+                if (balEntity != null)
                 {
                     // All three limits are copied as sent, with no range check, so the caller must
                     // send every value, not only the one that changes.
-                    listBal.MaxBalance = bal.MaxBalance;
-                    listBal.MaxTransaction = bal.MaxTransaction;
-                    listBal.MaxTransactionInTotal = bal.MaxTransactionInTotal;
+                    balEntity.MaxBalance = bal.MaxBalance;
+                    balEntity.MaxTransaction = bal.MaxTransaction;
+                    balEntity.MaxTransactionInTotal = bal.MaxTransactionInTotal;
                     db.SaveChanges();
 
                     // The message uses the stored Type, not the caller's, since the caller may
                     // send only the ID and the limits.
-                    op.Message = "Success edit balance limit : " + listBal.Type;
-                    op.Data = JsonConvert.SerializeObject(listBal);
+                    op.Message = "Success edit balance limit : " + balEntity.Type;
+                    op.Data = JsonConvert.SerializeObject(balEntity);
                     op.Status = "success";
                 }
                 else { op.Message = "id is not found"; op.Status = "failed"; }
