@@ -109,25 +109,25 @@ namespace Talberex.Int.Dashboard.Script
             {
                 // The whole settlement history is loaded and then filtered in memory, so both
                 // filters below run over the full table.
-                var i = db.tblH_User_Balance.OrderBy(p => p.CreatedDate).ToList();
+                var settlements = db.tblH_User_Balance.OrderBy(p => p.CreatedDate).ToList();
 
                 // "all" as UserID skips the user filter; any other value must match exactly.
                 if (fil.UserID != "all")
                 {
-                    i = i.Where(p => p.UserID == fil.UserID).ToList();
+                    settlements = settlements.Where(p => p.UserID == fil.UserID).ToList();
                 }
 
                 // Any Sort other than "all" applies the date window, with both StartDate and
                 // EndDate inclusive.
                 if (fil.Sort != "all")
                 {
-                    i = i.Where(p => p.CreatedDate >= fil.StartDate && p.CreatedDate <= fil.EndDate).ToList();
+                    settlements = settlements.Where(p => p.CreatedDate >= fil.StartDate && p.CreatedDate <= fil.EndDate).ToList();
                 }
 
-                if (i.Count != 0)
+                if (settlements.Count != 0)
                 {
                     op.Message = "Success get settlement list";
-                    op.Data = JsonConvert.SerializeObject(i);
+                    op.Data = JsonConvert.SerializeObject(settlements);
                     op.Status = "success";
                 }
                 else { op.Message = "No settlement found"; op.Status = "failed"; }

@@ -24,10 +24,10 @@ namespace Talberex.Int.Dashboard.Script.Product
             {
                 // An empty table still returns "success" with an empty JSON list, unlike the user
                 // lists, which report "failed".
-                var i = db.vw_Product_Electricity.OrderBy(p => p.DateCreated).ToList();
+                var list = db.vw_Product_Electricity.OrderBy(p => p.DateCreated).ToList();
 
                 op.Message = "Success retrieve all electricity list";
-                op.Data = JsonConvert.SerializeObject(i);
+                op.Data = JsonConvert.SerializeObject(list);
                 op.Status = "success";
             }
             catch (Exception e) { op.Message = e.Message; op.Status = "error"; }

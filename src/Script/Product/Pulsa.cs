@@ -23,10 +23,10 @@ namespace Talberex.Int.Dashboard.Script.Product
             try
             {
                 // An empty product table still reports "success", with the JSON array "[]".
-                var i = db.vw_Product_Pulsa.OrderBy(p => p.DateCreated).ToList();
+                var list = db.vw_Product_Pulsa.OrderBy(p => p.DateCreated).ToList();
 
                 op.Message = "Success retrieve all pulsa list";
-                op.Data = JsonConvert.SerializeObject(i);
+                op.Data = JsonConvert.SerializeObject(list);
                 op.Status = "success";
             }
             catch (Exception e) { op.Message = e.Message; op.Status = "error"; }
