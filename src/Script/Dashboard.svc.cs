@@ -54,10 +54,9 @@ namespace Talberex.Int.Dashboard.Script
                 //get balances
                 //MM
                 OutputModel res = Utils.getMMBalance();
-                Utils.MMBalanceModel ba = new Utils.MMBalanceModel();
                 if (res.Status == "success")
                 {
-                    ba = Newtonsoft.Json.JsonConvert.DeserializeObject<Utils.MMBalanceModel>(Newtonsoft.Json.JsonConvert.SerializeObject(res.Data));
+                    Utils.MMBalanceModel ba = Newtonsoft.Json.JsonConvert.DeserializeObject<Utils.MMBalanceModel>(Newtonsoft.Json.JsonConvert.SerializeObject(res.Data));
                     DSB.BalanceMM = double.Parse(ba.Balance);
                 }
 

@@ -282,7 +282,7 @@ namespace Talberex.Int.Dashboard.Script
             OutputModel op = new OutputModel();
             try
             {
-                var getBanks = new List<vw_Bank>();
+                List<vw_Bank> getBanks;
                 // 999 in either argument drops that filter; with both at 999 every active bank is
                 // returned, so 999 can never match a real CountryID or isRealtime value here.
                 if(isrealtime==999 && cid == 999)

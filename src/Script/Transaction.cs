@@ -256,7 +256,7 @@ namespace Talberex.Int.Dashboard.Script
             OutputModel op = new OutputModel();
             try
             {
-                List<vw_Transaction> l = new List<vw_Transaction>();
+                List<vw_Transaction> l;
 
 
                 if (status == "all")
@@ -294,7 +294,7 @@ namespace Talberex.Int.Dashboard.Script
             OutputModel op = new OutputModel();
             try
             {
-                List<vw_Transaction> l = new List<vw_Transaction>();
+                List<vw_Transaction> l;
 
                 if (status == "all")
                 {
@@ -331,9 +331,7 @@ namespace Talberex.Int.Dashboard.Script
             OutputModel op = new OutputModel();
             try
             {
-                List<vw_Transaction> l = new List<vw_Transaction>();
-
-                l = db.vw_Transaction.Where(p => p.isActive == 1).OrderByDescending(p => p.DateCreated).ToList();
+                List<vw_Transaction> l = db.vw_Transaction.Where(p => p.isActive == 1).OrderByDescending(p => p.DateCreated).ToList();
 
                 if (status != "all")
                 {
@@ -1017,8 +1015,7 @@ namespace Talberex.Int.Dashboard.Script
 
             try
             {
-                tblM_User_Balance c = new tblM_User_Balance();
-                c = db.tblM_User_Balance.Where(p => p.UserID == userid).FirstOrDefault();
+                tblM_User_Balance c = db.tblM_User_Balance.Where(p => p.UserID == userid).FirstOrDefault();
                 tblT_Transaction tra = db.tblT_Transaction.Where(p => p.TransactionID == traid).FirstOrDefault();
 
                 double balpre = Convert.ToDouble(Secure.DecryptDB(c.Balance));

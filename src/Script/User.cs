@@ -63,7 +63,7 @@ namespace Talberex.Int.Dashboard.Script
             OutputModel op = new OutputModel();
             try
             {
-                List<vw_User> u = new List<vw_User>();
+                List<vw_User> u;
 
                 // Any status other than "verified" or "banned" returns every user, the same as
                 // "all"; the status text is still echoed in the message.

@@ -39,8 +39,8 @@ namespace Talberex.Int.Dashboard.Script
         public static OutputModel getMMBalance()
         {
             OutputModel op = new OutputModel();
-            MMOutputModel res = new MMOutputModel();
-            MMBalanceModel response = new MMBalanceModel();
+            MMOutputModel res;
+            MMBalanceModel response;
             try
             {
                 var endpoint = "/api/v1/balance";
@@ -105,8 +105,8 @@ namespace Talberex.Int.Dashboard.Script
 
         public static BRIBalanceResponse getBRIBalance()
         {
-            BRITokenResponse token = new BRITokenResponse();
-            BRIBalanceResponse balance = new BRIBalanceResponse();
+            BRITokenResponse token;
+            BRIBalanceResponse balance;
             try
             {
                 // Build client

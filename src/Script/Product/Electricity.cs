@@ -40,10 +40,8 @@ namespace Talberex.Int.Dashboard.Script.Product
             try
             {
 
-                vw_Product_Electricity data = new vw_Product_Electricity();
-
                 // When an id is duplicated, the first matching row is returned.
-                data = db.vw_Product_Electricity.Where(p => p.ElectricityID == id).FirstOrDefault();
+                vw_Product_Electricity data = db.vw_Product_Electricity.Where(p => p.ElectricityID == id).FirstOrDefault();
 
                 if (data != null)
                 {
@@ -63,9 +61,7 @@ namespace Talberex.Int.Dashboard.Script.Product
             try
             {
 
-                tblM_Product_Electricity res = new tblM_Product_Electricity();
-
-                res = db.tblM_Product_Electricity.Where(p => p.ElectricityID == ele.ElectricityID).FirstOrDefault();
+                tblM_Product_Electricity res = db.tblM_Product_Electricity.Where(p => p.ElectricityID == ele.ElectricityID).FirstOrDefault();
 
                 if (res != null)
                 {
@@ -91,9 +87,7 @@ namespace Talberex.Int.Dashboard.Script.Product
             try
             {
 
-                tblM_Product_Electricity res = new tblM_Product_Electricity();
-
-                res = db.tblM_Product_Electricity.Where(p => p.ElectricityID == ele.ElectricityID).FirstOrDefault();
+                tblM_Product_Electricity res = db.tblM_Product_Electricity.Where(p => p.ElectricityID == ele.ElectricityID).FirstOrDefault();
 
                 if (res != null)
                 {

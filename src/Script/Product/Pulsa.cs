@@ -39,9 +39,7 @@ namespace Talberex.Int.Dashboard.Script.Product
             try
             {
 
-                vw_Product_Pulsa data = new vw_Product_Pulsa();
-
-                data = db.vw_Product_Pulsa.Where(p => p.PulsaID == id).FirstOrDefault();
+                vw_Product_Pulsa data = db.vw_Product_Pulsa.Where(p => p.PulsaID == id).FirstOrDefault();
 
                 if (data != null)
                 {
@@ -61,9 +59,7 @@ namespace Talberex.Int.Dashboard.Script.Product
             try
             {
 
-                tblM_Product_Pulsa res = new tblM_Product_Pulsa();
-
-                res = db.tblM_Product_Pulsa.Where(p => p.PulsaID == ele.PulsaID).FirstOrDefault();
+                tblM_Product_Pulsa res = db.tblM_Product_Pulsa.Where(p => p.PulsaID == ele.PulsaID).FirstOrDefault();
 
                 if (res != null)
                 {
@@ -86,9 +82,7 @@ namespace Talberex.Int.Dashboard.Script.Product
             try
             {
 
-                tblM_Product_Pulsa res = new tblM_Product_Pulsa();
-
-                res = db.tblM_Product_Pulsa.Where(p => p.PulsaID == ele.PulsaID).FirstOrDefault();
+                tblM_Product_Pulsa res = db.tblM_Product_Pulsa.Where(p => p.PulsaID == ele.PulsaID).FirstOrDefault();
 
                 if (res != null)
                 {
